@@ -11,7 +11,6 @@ using System.IO.Ports;
 
 namespace CommunicationDll
 {
-    public delegate void ExceptionErrorDelegateEventHandler(Exception pException);
 
     /// <summary>
     /// Wraps one serial port or one TCP socket. A transceiver thread sends queued messages, and for

@@ -282,7 +282,7 @@ namespace CommunicationDll
             try
             {
                 pData.ClearRxBuffer();
-                pData.ErrorCode = (int)ErrorCodes.ERROR_NONE;
+                pData.ErrorCode = (int)ErrorCodes.SUCCESS;
 
 
                 m_pClient.Blocking = true;
@@ -366,7 +366,7 @@ namespace CommunicationDll
             try
             {
                 pData.ClearRxBuffer();
-                pData.ErrorCode = (int)ErrorCodes.ERROR_NONE;
+                pData.ErrorCode = (int)ErrorCodes.SUCCESS;
                 StopWatchInterval = Environment.TickCount;
 
                 do

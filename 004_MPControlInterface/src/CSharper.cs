@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using ListViewEx;
 using FileLib;
 using CommunicationDll;
-using Utilities;
 using XportUtilities;
 
 namespace MPControlInterface

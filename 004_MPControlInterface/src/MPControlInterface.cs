@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using CommunicationDll;
 using MPControlInterface;
-using Utilities;
 
 namespace MPControlInterface
 {
