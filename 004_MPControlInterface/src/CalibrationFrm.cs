@@ -218,10 +218,10 @@ namespace MPControlInterface
 			try
 			{
 				m_pLocalFrequencyTxtBx.Text = spDebugData[(int)BarStatusFieldNames.FREQUENCY];
-				m_pLocalAlarmTxtBx.Text = spDebugData[(int)BarStatusFieldNames.ALARM_CODE] + " " + spDebugData[(int)BarStatusFieldNames.ALARM_TYPE];
-				m_pLocalNegativePusherValueTxtBx.Text = spDebugData[(int)BarStatusFieldNames.PUSHER_NEG];
-				m_pLocalPositivePusherValueTxtBx.Text = spDebugData[(int)BarStatusFieldNames.PUSHER_POS];
-				m_pLocalPWMTxtBx.Text = spDebugData[(int)BarStatusFieldNames.VOLTAGE];
+				m_pLocalAlarmTxtBx.Text = spDebugData[(int)BarStatusFieldNames.ALARM_CODE] + " " + spDebugData[(int)BarStatusFieldNames.ALARM_STATE];
+				m_pLocalNegativePusherValueTxtBx.Text = spDebugData[(int)BarStatusFieldNames.NEGATIVE_PUSHER];
+				m_pLocalPositivePusherValueTxtBx.Text = spDebugData[(int)BarStatusFieldNames.POSITIVE_PUSHER];
+				m_pLocalPWMTxtBx.Text = spDebugData[(int)BarStatusFieldNames.PWM_VOLTAGE_SET];
 				m_pLocalBalanceSettingTxBx.Text = spDebugData[(int)BarStatusFieldNames.BALANCE];
                 m_pLocalBalanceValueTxBx.Text = spDebugData[(int)BarStatusFieldNames.BALANCE];
 

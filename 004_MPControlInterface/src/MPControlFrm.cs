@@ -103,7 +103,7 @@ namespace MPControlInterface
             // connect to com port used for communication to mpareobar
             // connect(com port, Baud Rate, Data Bits, Parity, Stop Bits, Handshake.None);
             m_pCommPort.Connection((string)Program.SystemConfig.GetItem(SysConfig.ComPortName),
-                BaudRate.Baud_19200, DataBits.Data_8, Parity.None, StopBits.One, Handshake.None);
+                BaudRate.BR19200, DataBits.DB8, Parity.None, StopBits.One, Handshake.None);
 
             // The worker is built on the same CommDll instance this form later purges, hands to
             // the terminal window and disconnects on close. Only its object is created here; its

@@ -274,14 +274,15 @@ public enum BarModes
 public enum BarModels
 {
     /// <summary>
-    /// The first four models are 0 to 3 and the last two are set explicitly to 14 and 15, so values
-    /// 4 to 13 match no member; any value cast from a bar reply should be checked with
+    /// The first five models are 0 to 4 and the last two are set explicitly to 14 and 15, so values
+    /// 5 to 13 match no member; any value cast from a bar reply should be checked with
     /// Enum.IsDefined.
     /// </summary>
     MP5645,         // The MP5645 has no model number 
     MP5645_,        // The MP5645 Rev. similar to 5645 model 
     MP5645_N,       // The MP5645 Model 
     MP5645_A,       // The MP5645 Model     
+    MP5320A,        // The MP5320A Model
     MP563x = 14,    // For all other MP563x type models, do not have model for 5646?
     /// <summary>
     /// 15 is the highest value that fits in four bits, which makes it usable as the unrecognised

@@ -43,7 +43,7 @@ namespace MPControlInterface
                 if ((ConnectionTypes.PwrDistributionBox == (ConnectionTypes)Program.SystemConfig.GetItem(SysConfig.ConnectionType )))
                 {
                     //Make connection to serial port converter interface
-                    if ((CommunicationInterface)Program.SystemConfig.GetItem(SysConfig.CommunicationInterface) == CommunicationInterface.RS232_Serial)
+                    if ((CommunicationInterface)Program.SystemConfig.GetItem(SysConfig.CommunicationInterface) == CommunicationInterface.SerialComPort)
                     {
                         Program.ConfigureXportSerialInterface();
 
@@ -91,7 +91,7 @@ namespace MPControlInterface
 
             // Tests the live communication interface, not the configured one, so the GPIO line is
             // released only when the serial link was used.
-            if ((CommunicationInterface)Program.CommInterface == CommunicationInterface.RS232_Serial)
+            if ((CommunicationInterface)Program.CommInterface == CommunicationInterface.SerialComPort)
             {
                 Program.SetXportGPIO(false);
             }

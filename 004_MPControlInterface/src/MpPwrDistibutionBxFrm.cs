@@ -154,8 +154,8 @@ namespace MPControlInterface {
       // port name comes from the saved system configuration.
       m_pCommPort.Connection(
           (string)Program.SystemConfig.GetItem(SysConfig.ComPortName),
-          BaudRate.baudRate19200,
-          DataBits.dataBits8,
+          BaudRate.BR19200,
+          DataBits.DB8,
           Parity.None,
           StopBits.One,
           Handshake.None);

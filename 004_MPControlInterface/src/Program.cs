@@ -411,8 +411,8 @@ namespace MPControlInterface
  			m_sTableColumnsHeaderNameArray = new string[Enum.GetValues(typeof(MPAreoBarParameters)).Length];
  
  			// Initilize column names
- 			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Number] = "#";
- 			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Name] = "Name";
+ 			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Port] = "#";
+ 			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Model] = "Name";
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Status] = "Status";
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Mode] = "Mode";
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Output] = "Output(%)";
@@ -423,73 +423,73 @@ namespace MPControlInterface
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Gain] = "Gain";
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Filter] = "Filter";
  			m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.Version] = "Version";
-            m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.UnCaOutput] = "UnCaOutput";
+            m_sTableColumnsHeaderNameArray[(int)MPAreoBarParameters.UnCalOutput] = "UnCaOutput";
  		}
 
  		private static void InitializeMP5601Commands()
  		{
  			// Initialize array size
- 			m_pMp5601CommandArray = new string[(int)MP5601Commands.VER + 1];
+ 			m_pMp5601CommandArray = new string[(int)MP5601Commands.VERSION + 1];
  			// Initilize Server Command parameters
- 			m_pMp5601CommandArray[(int)MP5601Commands.CNT] = "CNT";
- 			m_pMp5601CommandArray[(int)MP5601Commands.BBY] = "BBY";
- 			m_pMp5601CommandArray[(int)MP5601Commands.ALM] = "ALM";
- 			m_pMp5601CommandArray[(int)MP5601Commands.BAR] = "BAR";
- 			m_pMp5601CommandArray[(int)MP5601Commands.ADC] = "ADC";
- 			m_pMp5601CommandArray[(int)MP5601Commands.TST] = "TST";
- 			m_pMp5601CommandArray[(int)MP5601Commands.SEN] = "SEN";
- 			m_pMp5601CommandArray[(int)MP5601Commands.SND] = "SND";
- 			m_pMp5601CommandArray[(int)MP5601Commands.REC] = "REC";
- 			m_pMp5601CommandArray[(int)MP5601Commands.IDN] = "IDN";
- 			m_pMp5601CommandArray[(int)MP5601Commands.VER] = "VER";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.CONNECT_TO_PORT] = "CNT";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.READ_BARS_IN_STANDBY] = "BBY";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.READ_BARS_IN_ALARM] = "ALM";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.READ_BARS_IN_ATTACHED] = "BAR";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.READ_POWER_INPUT] = "ADC";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.TEST_ALARM] = "TST";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.SEND_TO_PORT] = "SEN";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.SEND_TEXT] = "SND";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.RECIEVED_FROM_PORT] = "REC";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.IDENTIFICATION] = "IDN";
+ 			m_pMp5601CommandArray[(int)MP5601Commands.VERSION] = "VER";
  		}
 
  		private static void InitializeBarCommands()
  		{
- 			// The table is sized by BarCommands.None, so None must stay the highest value in that
+ 			// The table is sized by BarCommands.NONE, so None must stay the highest value in that
  			// enum.
- 			m_pBarCommandArray = new string[(int)BarCommands.None + 1];
+ 			m_pBarCommandArray = new string[(int)BarCommands.NONE + 1];
  			// Initiailize num of elements
- 			m_pBarCommandArray[(int)BarCommands.BOF] = "BOF";
- 			m_pBarCommandArray[(int)BarCommands.CAL] = "CAL";
- 			m_pBarCommandArray[(int)BarCommands.DBG] = "DBG";
- 			m_pBarCommandArray[(int)BarCommands.FBI] = "FBI";
- 			m_pBarCommandArray[(int)BarCommands.GER] = "GER";
- 			m_pBarCommandArray[(int)BarCommands.GFD] = "GFD";
- 			m_pBarCommandArray[(int)BarCommands.GFL] = "GFL";
- 			m_pBarCommandArray[(int)BarCommands.GFW] = "GFW";
- 			m_pBarCommandArray[(int)BarCommands.GPD] = "GPD";
- 			m_pBarCommandArray[(int)BarCommands.GPW] = "GPW";
+ 			m_pBarCommandArray[(int)BarCommands.SET_BALANCE_POT_OFFSET] = "BOF";
+ 			m_pBarCommandArray[(int)BarCommands.SET_CALIBRATION] = "CAL";
+ 			m_pBarCommandArray[(int)BarCommands.GET_DEBUG_DATA] = "DBG";
+ 			m_pBarCommandArray[(int)BarCommands.READ_WRITE_FLASH_DATA_BAR_PROPERTIES] = "FBI";
+ 			m_pBarCommandArray[(int)BarCommands.GET_ERROR_BYTE_VALUES] = "GER";
+ 			m_pBarCommandArray[(int)BarCommands.GET_FREQUENCY_AND_BALANCE] = "GFD";
+ 			m_pBarCommandArray[(int)BarCommands.GET_FLASH_DATA_STRUCT] = "GFL";
+ 			m_pBarCommandArray[(int)BarCommands.GET_FIMWARE_VERSION] = "GFW";
+ 			m_pBarCommandArray[(int)BarCommands.GET_PULSER_DUTY_CYCLE] = "GPD";
+ 			m_pBarCommandArray[(int)BarCommands.GET_REMOTE_PWM] = "GPW";
  
- 			m_pBarCommandArray[(int)BarCommands.APW] = "APW";
- 			m_pBarCommandArray[(int)BarCommands.PWM] = "PWM";
- 			m_pBarCommandArray[(int)BarCommands.AWM] = "AWM";
+ 			m_pBarCommandArray[(int)BarCommands.GET_REMOTE_PWM_CALIBRATED] = "APW";
+ 			m_pBarCommandArray[(int)BarCommands.SET_REMOTE_PWM_UNCALIBRATED] = "PWM";
+ 			m_pBarCommandArray[(int)BarCommands.SET_REMOTE_PWM_CALIBRATED] = "AWM";
  
- 			m_pBarCommandArray[(int)BarCommands.RMT] = "RMT";
- 			m_pBarCommandArray[(int)BarCommands.RST] = "RST";
- 			m_pBarCommandArray[(int)BarCommands.SBY] = "SBY";
- 			m_pBarCommandArray[(int)BarCommands.GBY] = "GBY";
- 			m_pBarCommandArray[(int)BarCommands.SFD] = "SFD";
- 			m_pBarCommandArray[(int)BarCommands.SFL] = "SFL";
- 			m_pBarCommandArray[(int)BarCommands.SPD] = "SPD";
- 			m_pBarCommandArray[(int)BarCommands.GPC] = "GPC";
- 			m_pBarCommandArray[(int)BarCommands.RPW] = "RPW";
- 			m_pBarCommandArray[(int)BarCommands.SPC] = "SPC";
- 			m_pBarCommandArray[(int)BarCommands.SPW] = "SPW";
-			m_pBarCommandArray[(int)BarCommands.STA] = "STA";
-			m_pBarCommandArray[(int)BarCommands.ATS] = "ATS";
-            m_pBarCommandArray[(int)BarCommands.SFK] = "SFK";
-			m_pBarCommandArray[(int)BarCommands.GFK] = "GFK";
-			m_pBarCommandArray[(int)BarCommands.GSP] = "GSP";
-			m_pBarCommandArray[(int)BarCommands.SSP] = "SSP";
-            m_pBarCommandArray[(int)BarCommands.GIF] = "GIF";
-            m_pBarCommandArray[(int)BarCommands.SIF] = "SIF";
-            m_pBarCommandArray[(int)BarCommands.GIG] = "GIG";
-            m_pBarCommandArray[(int)BarCommands.SIG] = "SIG";
-            m_pBarCommandArray[(int)BarCommands.GIS] = "GIS";
-            m_pBarCommandArray[(int)BarCommands.GCF] = "GCF";
+ 			m_pBarCommandArray[(int)BarCommands.SET_ENTER_EXIT_REMOTE] = "RMT";
+ 			m_pBarCommandArray[(int)BarCommands.SOFTWARE_RESET] = "RST";
+ 			m_pBarCommandArray[(int)BarCommands.SET_ENTER_EXIT_STANDBY] = "SBY";
+ 			m_pBarCommandArray[(int)BarCommands.GET_STATUS_STANDBY] = "GBY";
+ 			m_pBarCommandArray[(int)BarCommands.SET_FREQUENCY_AND_BALANCE] = "SFD";
+ 			m_pBarCommandArray[(int)BarCommands.SET_VALUES_IN_FLASH_DATA] = "SFL";
+ 			m_pBarCommandArray[(int)BarCommands.SET_PULSER_DUTY_CYCLE] = "SPD";
+ 			m_pBarCommandArray[(int)BarCommands.GET_REMOTE_PULSE_COUNT] = "GPC";
+ 			m_pBarCommandArray[(int)BarCommands.GET_REMOTE_PULSE_WIDTH] = "RPW";
+ 			m_pBarCommandArray[(int)BarCommands.SET_REMOTE_PULSE_COUNT] = "SPC";
+ 			m_pBarCommandArray[(int)BarCommands.SET_REMOTE_PULSE_WIDTH] = "SPW";
+			m_pBarCommandArray[(int)BarCommands.GET_STATUS] = "STA";
+			m_pBarCommandArray[(int)BarCommands.SET_ALARM_TEST] = "ATS";
+            m_pBarCommandArray[(int)BarCommands.SET_FEEDBACK_ENABLE] = "SFK";
+			m_pBarCommandArray[(int)BarCommands.GET_FEEDBACK_ENABLE] = "GFK";
+			m_pBarCommandArray[(int)BarCommands.GET_FEEDBACK_SETPOINT] = "GSP";
+			m_pBarCommandArray[(int)BarCommands.SET_FEEDBACK_SETPOINT] = "SSP";
+            m_pBarCommandArray[(int)BarCommands.GET_SENSOR_INPUT_FILTER] = "GIF";
+            m_pBarCommandArray[(int)BarCommands.SET_SENSOR_INPUT_FILTER] = "SIF";
+            m_pBarCommandArray[(int)BarCommands.GET_SENSOR_INPUT_GAIN] = "GIG";
+            m_pBarCommandArray[(int)BarCommands.SET_SENSOR_INPUT_GAIN] = "SIG";
+            m_pBarCommandArray[(int)BarCommands.GET_SENSOR_INPUT] = "GIS";
+            m_pBarCommandArray[(int)BarCommands.GET_BAR_MODEL] = "GCF";
 
- 			m_pBarCommandArray[(int)BarCommands.None] = "";
+ 			m_pBarCommandArray[(int)BarCommands.NONE] = "";
  		}
 
  		private static void InitializeBarStatusFieldsNames()
@@ -497,18 +497,18 @@ namespace MPControlInterface
  			// The same count-based sizing applies here. Each entry is a prefix, such as "F=", that
  			// is matched in bar status text.
  			m_pBarStatusFieldsNamesArray = new string[Enum.GetValues(typeof(BarStatusFieldNames)).Length];
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Frequency] = "F=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Drives] = "D=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.FrontBalance] = "FB=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Offset] = "OF=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.PWM] = "PWM=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Voltage] = "V=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Current] = "I=";
- 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Level] = "L=";
-			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Amplitude] = "A=";
-			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.EmitterTouch] = "T=";
-			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Pressure] = "P=";
-            m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.Notes] = "N=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.FREQUENCY] = "F=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.BALANCE] = "D=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.FEEDBACK] = "FB=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.OSCILLATOR] = "OF=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.PWM_VOLTAGE_SET] = "PWM=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.VOLTAGE_SUPPLY] = "V=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.CURRENT_SUPPLY] = "I=";
+ 			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.I_V_LIMIT] = "L=";
+			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.ALARM_STATE] = "A=";
+			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.ALARM_CODE] = "T=";
+			m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.POSITIVE_PUSHER] = "P=";
+            m_pBarStatusFieldsNamesArray[(int)BarStatusFieldNames.NEGATIVE_PUSHER] = "N=";
  		}
  
  		/// <summary>
@@ -725,7 +725,7 @@ namespace MPControlInterface
 			// "\\dummyFile" only gives the dialog a file name inside the saved folder. If the
 			// dialog is cancelled, sFileName stays empty, and the overload below finds no such
 			// file and returns false.
-			pFileIO.FileDialog("Open AeroBar Configuration", (String) SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath) + "\\dummyFile", FILE_FILTER.TXT_FILTER, ref sFileName, false);
+			pFileIO.FileDialog("Open AeroBar Configuration", (String) SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath) + "\\dummyFile", FILE_FILTER.TXT, ref sFileName, false);
 
 			return LoadAerobarParametersFromFile(sFileName);
 		}
@@ -791,15 +791,15 @@ namespace MPControlInterface
 				pFileStream = new FileIO();
 				// An empty name opens a save dialog first. The file is then created and closed,
 				// and reopened as new below.
-				if ((sFileName.Equals("") == true) && (pFileStream.FileDialog("Save Aerobar Configuration", (String)Program.SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath), FILE_FILTER.TXT_FILTER, ref sFileName, true)) == true)
+				if ((sFileName.Equals("") == true) && (pFileStream.FileDialog("Save Aerobar Configuration", (String)Program.SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath), FILE_FILTER.TXT, ref sFileName, true)) == true)
 				{
-					pFileStream.OpenNew("Save Aerobar Configuration", ref sFileName, FILE_FILTER.TXT_FILTER);
+					pFileStream.OpenNew("Save Aerobar Configuration", ref sFileName, FILE_FILTER.TXT);
 					pFileStream.CloseWrite();
 				}
 
 				// A non-empty name written here overwrites the file with the entries collected
 				// since the last ClearAerobarSavedParameterList.
-				if ((sFileName.Equals("") == false) && (pFileStream.OpenNew("Save MPAeroBar Configuration", ref sFileName, FILE_FILTER.TXT_FILTER) == true))
+				if ((sFileName.Equals("") == false) && (pFileStream.OpenNew("Save MPAeroBar Configuration", ref sFileName, FILE_FILTER.TXT) == true))
 				{
 					SystemConfig.UpdateItem((System.Object)SysConfig.SaveConfigFileName, sFileName);
 					SystemConfig.UpdateItem((System.Object)SysConfig.SaveConfigFilePath, pFileStream.GetPath(sFileName) + "\\");
@@ -849,7 +849,7 @@ namespace MPControlInterface
 			String sCommand = "";
 			try
 			{
-				// BarCommands.None is the last slot and maps to an empty string, so callers get ""
+				// BarCommands.NONE is the last slot and maps to an empty string, so callers get ""
 				// both for None and for a lookup that fails.
 				sCommand = m_pBarCommandArray[(int)eCommand];
 			}
@@ -1098,11 +1098,11 @@ namespace MPControlInterface
 				// always has a file to open.
 				if (File.Exists(sFileName) == false)
 				{
-					pFileIO.OpenNew("Open Log", ref sFileName, FILE_FILTER.LOG_FILTER);
+					pFileIO.OpenNew("Open Log", ref sFileName, FILE_FILTER.LOG);
 					pFileIO.CloseWrite();
 				}
 				// At this point file exists
-				if ((File.Exists(sFileName) == true) && (pFileIO.OpenAppend(sFileName, FILE_FILTER.LOG_FILTER) == true))
+				if ((File.Exists(sFileName) == true) && (pFileIO.OpenAppend(sFileName, FILE_FILTER.LOG) == true))
 				{
 					if (bAppendDateTime == true)
 					{
