@@ -212,7 +212,7 @@ namespace MPControlInterface
             }
             else
             {
-                m_pIPAddressSpecificTxtBx.Text = pReturnArgument[1];
+                m_pIPAddressSpecificTxtBx.Text = pReturnArgument[0];
                 Program.SystemConfig.UpdateItem(SysConfig.IPAddress, m_pIPAddressSpecificTxtBx.Text);
             }
         }
