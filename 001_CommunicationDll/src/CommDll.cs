@@ -472,9 +472,7 @@ namespace CommunicationDll
         {
           if (m_ptrReceiverThread != null)
           {
-            // Both this setter and EnableReceiveCarriageReturn assign the same
-            // EnableCarriageReturn property.
-            m_ptrReceiverThread.EnableCarriageReturn = value;
+            m_ptrReceiverThread.EnableLineFeed = value;
           }
         }
       }
