@@ -8,7 +8,7 @@ namespace MPControl.Tests
 {
     public class OptionsTests : IDisposable
     {
-        public enum TestKey { Version, Flag, Count, Small, Level, Text }
+        public enum TestKey { Version, Flag, Count, Small, Level, Text, Empty }
         public enum TestLevel { None, High, Low }
 
         private readonly string m_sFolder = Path.Combine(Path.GetTempPath(), "OptionsTests_" + Guid.NewGuid().ToString("N"));
@@ -35,10 +35,13 @@ namespace MPControl.Tests
         public void ValuesComeBackWithTheirTypesAfterAReload()
         {
             string sFile = Path.Combine(m_sFolder, "sub", "SystemConfig.ini");
-            Filled(sFile).SaveData();
+            Options pOptions = Filled(sFile);
+            pOptions.SetNewItem(TestKey.Empty, "", false);
+            pOptions.SaveData();
 
             Options pLoaded = new Options(typeof(TestKey), sFile);
-            Assert.Equal(6, pLoaded.LoadData());
+            Assert.Equal(7, pLoaded.LoadData());
+            Assert.Equal("", pLoaded.GetItem(TestKey.Empty));
             Assert.Equal("14.0", pLoaded.GetItem(TestKey.Version));
             Assert.Equal(true, pLoaded.GetItem(TestKey.Flag));
             Assert.Equal(-5, pLoaded.GetItem(TestKey.Count));
