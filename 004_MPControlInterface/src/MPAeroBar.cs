@@ -123,7 +123,10 @@ namespace MPControlInterface
 					if ((m_bSendNext == false) && (Environment.TickCount - m_iSendTick >= c_iReplyWaitLimit))
 					{
 						m_bSendNext = true ;
-						SendMPAeroBarNewDataMessageEvent( MPAeroBarEvents.Error, "No Reply From MPAeroBar on " + m_ePort ) ;
+						if (m_bEnable)
+						{
+							SendMPAeroBarNewDataMessageEvent( MPAeroBarEvents.Error, "No Reply From MPAeroBar on " + m_ePort ) ;
+						}
 					}
 
 					// One command in flight at a time: m_bSendNext is set again by the reply
@@ -364,11 +367,19 @@ namespace MPControlInterface
 		}
 
 		/// <summary>
-		/// False: nothing is queued or sent until it is true again.
+		/// False: nothing is queued or sent until it is true again. MPControlFrm purges CommDll's
+		/// queue meanwhile, so enabling again does not wait for the reply to a command before.
 		/// </summary>
 		public bool Enable
 		{
-			set { m_bEnable = value ; }
+			set
+			{
+				if (value && (m_bEnable == false))
+				{
+					m_bSendNext = true ;
+				}
+				m_bEnable = value ;
+			}
 		}
 
 		/// <summary>
