@@ -16,10 +16,14 @@ if [ -z "$DISPLAY" ]; then
   Xvfb :98 -screen 0 1280x1024x24 >/dev/null 2>&1 &
   PIDS="$PIDS $!"
   export DISPLAY=:98
+  sleep 1
+  # The windows start their work when activated, which needs a window manager.
+  openbox >/dev/null 2>&1 &
+  PIDS="$PIDS $!"
 fi
 trap 'kill $PIDS 2>/dev/null' EXIT INT TERM
 # The XPort the box window switches on is the stand-in: point the IPAddress setting at this machine.
 INI="$HOME/.config/MPControl/SystemConfig.ini"
-[ -f "$INI" ] && sed -i 's|\(<IPAddress[^>]*>\)[^<]*<|\1127.0.0.1<|' "$INI"
+[ -f "$INI" ] && sed -i 's|\(<IPAddress [^>]*>\)[^<]*<|\1127.0.0.1<|' "$INI"
 sleep 1
 MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/ptyioctl.so" mono 004_MPControlInterface/bin/Debug/net48/MPControlInterface.exe
