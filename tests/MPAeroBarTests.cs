@@ -161,6 +161,19 @@ namespace MPControl.Tests
                 pLine.WaitFor("PORT5 GainChg 7");
                 pLine.WaitFor("PORT3 GainChg 1");
 
+                // The box's own answers: no bar in standby (reported inverted), none in alarm,
+                // then port 5 in alarm test; the input voltages in tenths of a volt.
+                pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_STANDBY, MP5601Port.PORTNONE, "");
+                pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_ALARM, MP5601Port.PORTNONE, "");
+                pBox.SendMp5601Message(MP5601Commands.READ_POWER_INPUT, MP5601Port.PORTNONE, "");
+                Assert.Equal("1,1", pLine.WaitFor("BOX BarsInStandbyChg"));
+                Assert.Equal("0,0", pLine.WaitFor("BOX BarsInAlarmChg"));
+                Assert.Equal("24.0,23.8", pLine.WaitFor("BOX InputPowerChg"));
+                pBar5.SendMpAeroBarMessage(BarCommands.SET_ALARM_TEST, true.ToString());
+                pLine.WaitFor("PORT5 AlrmStateChg ALARM_TEST");
+                pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_ALARM, MP5601Port.PORTNONE, "");
+                Assert.Equal("8,0", pLine.WaitFor("BOX BarsInAlarmChg", 2));
+
                 // No bar answers on port 2.
                 pBar2.SendMpAeroBarMessage(BarCommands.GET_BAR_MODEL, "");
                 pLine.WaitFor("PORT2 Error");
