@@ -17,6 +17,8 @@ if [ -z "$DISPLAY" ]; then
   PIDS="$PIDS $!"
   export DISPLAY=:98
   sleep 1
+  # Ctrl+Alt+F5/F7/F12 open the program's hidden windows, not a virtual terminal.
+  setxkbmap -option srvrkeys:none
   # The windows start their work when activated, which needs a window manager.
   openbox >/dev/null 2>&1 &
   PIDS="$PIDS $!"
