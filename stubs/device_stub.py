@@ -11,6 +11,7 @@ Mono's SerialPort.Open on that pty needs LD_PRELOAD=stubs/ptyioctl.so. socat rea
 address as separators, so inside EXEC they are written '\\,' and '\\:', e.g.
   socat pty,raw,echo=0,link=/dev/ttyUSB_box EXEC:'python3 -u stubs/device_stub.py --box 1\\,3\\,5'
 (tests/DeviceStandIn.cs does that escaping itself).
+Once it reads the line it writes "device_stub: ready" to stderr (DeviceStandIn waits for that).
 
 Arguments:
   (none)                  one bar on the line, model MP5645_N (BarModels number 2)
@@ -209,6 +210,7 @@ def main():
     bBox, pBars = parse_args(sys.argv[1:])
     pBuffer = bytearray()
     bInFrame = False
+    sys.stderr.write("device_stub: ready\n")
     while True:
         pByte = os.read(0, 1)
         if not pByte:

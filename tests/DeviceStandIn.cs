@@ -8,12 +8,13 @@ namespace MPControl.Tests
     /// <summary>
     /// Test fixture: the device stand-in stubs/device_stub.py behind a pseudo terminal made by socat.
     /// PortName is a unique /dev/ttyUSB_... link that SerialPort.GetPortNames lists; opening it under
-    /// Mono needs LD_PRELOAD=stubs/ptyioctl.so (test.sh sets it). Dispose ends socat and the stub.
+    /// Mono needs LD_PRELOAD=stubs/ptyioctl.so (test.sh sets it). The constructor returns once the stub
+    /// reads the line, so the first request is answered at once. Dispose ends socat and the stub.
     /// </summary>
     public sealed class DeviceStandIn : IDisposable
     {
         private static int s_iInstanceCount = 0;
-        private static readonly int c_iStartTimeOut = 5000;
+        private static readonly int c_iStartTimeOut = 10000;
         private Process m_pSocat;
 
         /// <summary>
@@ -29,16 +30,16 @@ namespace MPControl.Tests
             {
                 UseShellExecute = false,
                 WorkingDirectory = sRoot,
+                RedirectStandardError = true,
             });
-            Stopwatch pWatch = Stopwatch.StartNew();
-            while (!File.Exists(PortName))
+            // The stub reports on socat's stderr when it reads the line (socat made the link before).
+            ManualResetEventSlim pReady = new ManualResetEventSlim(false);
+            m_pSocat.ErrorDataReceived += (s, e) => { if (e.Data == "device_stub: ready") pReady.Set(); };
+            m_pSocat.BeginErrorReadLine();
+            if (!pReady.Wait(c_iStartTimeOut) || !File.Exists(PortName))
             {
-                if (m_pSocat.HasExited || pWatch.ElapsedMilliseconds > c_iStartTimeOut)
-                {
-                    Dispose();
-                    throw new InvalidOperationException("Device stand-in did not start: socat " + sExec);
-                }
-                Thread.Sleep(20);
+                Dispose();
+                throw new InvalidOperationException("Device stand-in did not start: socat " + sExec);
             }
         }
 

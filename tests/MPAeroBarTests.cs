@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using CommunicationDll;
 using MPControlInterface;
@@ -13,13 +12,9 @@ namespace MPControl.Tests
 {
     public class MPAeroBarTests
     {
-        static MPAeroBarTests()
+        public MPAeroBarTests()
         {
-            // Program.Main builds the command tables before any window; the tests do the same.
-            foreach (string sName in new[] { "InitializeMP5601Commands", "InitializeBarCommands" })
-            {
-                typeof(Program).GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            }
+            ProgramFixture.Start();
         }
 
         /// <summary>
@@ -38,11 +33,6 @@ namespace MPControl.Tests
                 m_pDevice = new DeviceStandIn(sArgs);
                 Assert.True(Comm.Connection(m_pDevice.PortName, BaudRate.BR19200, DataBits.DB8, Parity.None, StopBits.One, Handshake.None));
                 Assert.True(Comm.Connect());
-                // The stand-in's python may still be starting. A first exchange with a long
-                // timeout, answered by a bar (the frame) or by a box (IDN), holds the line until then.
-                TranceiverBuffer pFirst = new TranceiverBuffer { TimeOutInterval = 10000 };
-                pFirst.SetTxMessage("\u0002GFW\u0003\nIDN\n");
-                Comm.AddMesage(pFirst);
             }
 
             public MPAeroBar AddBar(MP5601Port ePort)
