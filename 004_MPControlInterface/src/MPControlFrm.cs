@@ -802,6 +802,7 @@ namespace MPControlInterface
         private void LoadAerobarParametersFromFile()
         {
             string sValue = "";
+            string sSettings = "";
 
             // Nothing is shown or sent unless the file load succeeds.
             if (Program.LoadAerobarParametersFromFile())
@@ -816,14 +817,14 @@ namespace MPControlInterface
                         || (eParameter == MPAreoBarParameters.UnCalOutput))
                     {
                         sValue = Program.GetAerobarParameterValue(MP5601Port.PORTNONE, eParameter);
-                    }
 
-                    if (!sValue.Equals(""))
-                        sValue = eParameter.ToString() + " = " + sValue + "\r\n";
+                        if (!sValue.Equals(""))
+                            sSettings += "\r\n" + eParameter.ToString() + " = " + sValue;
+                    }
                 }
 
                 // The default button is No, so pressing Enter does not send anything to the bar.
-                if (MessageBox.Show("Update Aerobar with these settings?" + sValue, "Send To MPAeroBar",
+                if (MessageBox.Show("Update Aerobar with these settings?" + sSettings, "Send To MPAeroBar",
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                         MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
