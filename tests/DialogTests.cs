@@ -13,6 +13,7 @@ namespace MPControl.Tests
 	/// The library windows on the X display: each dialog is shown modal and driven from its
 	/// Shown event through its own controls. A guard timer closes a window that hangs.
 	/// </summary>
+	[Collection("WinForms")]
 	public class DialogTests
 	{
 		private static DialogResult ShowDialog(Form pForm, Action pOnShown, out bool bGuardClosed)

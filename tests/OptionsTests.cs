@@ -6,6 +6,7 @@ using Xunit;
 
 namespace MPControl.Tests
 {
+    [Collection("WinForms")]
     public class OptionsTests : IDisposable
     {
         public enum TestKey { Version, Flag, Count, Small, Level, Text, Empty }

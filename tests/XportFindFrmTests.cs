@@ -9,6 +9,7 @@ using Xunit;
 namespace MPControl.Tests
 {
     /// <summary>XportFindFrm against stubs/xport_stub.py on 127.0.0.1 (discovery port 30718 is fixed).</summary>
+    [Collection("WinForms")]
     public class XportFindFrmTests
     {
         // Runs the dialog: asks 127.0.0.1, presses OK (stays open when nothing is selected), then Cancel.

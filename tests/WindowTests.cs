@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using CommunicationDll;
+using DataEntryDialog;
+using MPControlInterface;
+using Xunit;
+
+namespace MPControl.Tests
+{
+    /// <summary>
+    /// The program's windows as Program and MpApplication set them up, on the X display and the device
+    /// stand-in. Mono raises Activated only on a window manager's word and Xvfb runs none, so the tests
+    /// raise it, as they raise the clicks and keys, through the controls' own On... methods. Each test
+    /// runs on a thread of its own: a thread that shows windows gets WinForms' synchronization context,
+    /// and pumping messages on one of xunit's threads would run other tests inside this one.
+    /// </summary>
+    [Collection("WinForms")]
+    public class WindowTests
+    {
+        /// <summary>
+        /// The test thread's windows. A timer hands each modal window that opens (message box, password
+        /// or file dialog) to Answer, or closes it, so that none blocks a test; Met lists them as
+        /// "title" or "title: message". Dispose closes the windows the test left open, then ends the
+        /// device stand-in.
+        /// </summary>
+        private sealed class Screen : IDisposable
+        {
+            private readonly System.Windows.Forms.Timer m_pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            private DeviceStandIn m_pDevice;
+            public readonly List<string> Met = new List<string>();
+            public Func<Form, bool> Answer = pDialog => false;
+
+            public Screen()
+            {
+                ProgramFixture.Start();
+                m_pTimer.Tick += OnTimerTick;
+                m_pTimer.Start();
+            }
+
+            /// <summary>Starts the device stand-in (see DeviceStandIn) and returns its port.</summary>
+            public string Device(string sArgs)
+            {
+                m_pDevice = new DeviceStandIn(sArgs);
+                return m_pDevice.PortName;
+            }
+
+            private void OnTimerTick(object sender, EventArgs e)
+            {
+                m_pTimer.Stop();
+                foreach (Form pDialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired).ToArray())
+                {
+                    // Mono's message box keeps its text there.
+                    FieldInfo pText = pDialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Met.Add(pDialog.Text + (pText == null ? "" : ": " + pText.GetValue(pDialog)));
+                    if (!Answer(pDialog))
+                    {
+                        pDialog.Close();
+                    }
+                }
+                m_pTimer.Start();
+            }
+
+            /// <summary>Pumps this thread's messages until bDone (at most 30 s).</summary>
+            public void Until(Func<bool> bDone)
+            {
+                Stopwatch pWatch = Stopwatch.StartNew();
+                while (!bDone())
+                {
+                    Assert.True(pWatch.ElapsedMilliseconds < 30000, "timed out; windows met: " + string.Join(" | ", Met));
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            }
+
+            /// <summary>
+            /// Opens the single bar window on sPort as MpApplication does and waits until it shows the
+            /// bar's values.
+            /// </summary>
+            public MPControlFrm OpenBarWindow(string sPort)
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, sPort);
+                MPControlFrm pForm = new MPControlFrm();
+                pForm.Show();
+                Raise(pForm, "OnActivated", EventArgs.Empty);
+                string[] sBoxes = { "m_pMPControlOutputTxtBx", "m_pMPControlPusherTxtBx", "m_pMPControlBalanceTxtBx", "m_pMPControlPulserTxtBx", "m_pMPControlInputGainTxBx", "m_pMPControlInputFilterTxBx" };
+                Until(() => sBoxes.All(s => Get<TextBox>(pForm, s).Text != "") && Get<ComboBox>(pForm, "m_pMPControlModeComBoBx").SelectedItem != null
+                    && Get<ToolStripStatusLabel>(pForm, "m_pStatusStripFirmwareVersionTxBx").Text == "V2.10");
+                return pForm;
+            }
+
+            public void Dispose()
+            {
+                m_pTimer.Dispose();
+                foreach (Form pForm in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+                {
+                    pForm.Close();
+                }
+                if (m_pDevice != null)
+                {
+                    m_pDevice.Dispose();
+                }
+            }
+        }
+
+        /// <summary>Runs pTest on a thread of its own with a Screen, and gives back its failure.</summary>
+        private static void Run(Action<Screen> pTest)
+        {
+            Exception pError = null;
+            Thread pThread = new Thread(() =>
+            {
+                try
+                {
+                    using (Screen pScreen = new Screen())
+                    {
+                        pTest(pScreen);
+                    }
+                }
+                catch (Exception pException)
+                {
+                    pError = pException;
+                }
+            }) { IsBackground = true };
+            pThread.SetApartmentState(ApartmentState.STA);
+            pThread.Start();
+            Assert.True(pThread.Join(120000), "the window test hung");
+            if (pError != null)
+            {
+                ExceptionDispatchInfo.Capture(pError).Throw();
+            }
+        }
+
+        private static T Get<T>(object pObject, string sField)
+        {
+            return (T)pObject.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
+        }
+
+        private static void Raise(Control pControl, string sOnEvent, EventArgs e)
+        {
+            pControl.GetType().GetMethod(sOnEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pControl, new object[] { e });
+        }
+
+        private static void Click(Form pForm, string sButton)
+        {
+            pForm.Controls.OfType<Button>().Single(pButton => pButton.Text.Replace("&", "") == sButton).PerformClick();
+        }
+
+        /// <summary>Job 2: OK stores the choice and lets the program start; Cancel ends it.</summary>
+        [Theory]
+        [InlineData("OK", DialogResult.OK, false, CommunicationInterface.SerialComPort)]
+        [InlineData("Cancel", DialogResult.Cancel, true, CommunicationInterface.InternetIP)]
+        public void ConnectionModeOkStoresTheChoiceCancelEndsTheProgram(string sButton, DialogResult eRun, bool bShowAtStartUp, CommunicationInterface eInterface)
+        {
+            Run(pScreen =>
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, "/dev/ttyUSB_chosen");
+                Program.SystemConfig.UpdateItem(SysConfig.ShowConnectionsAtStartUp, true);
+                Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, CommunicationInterface.InternetIP);
+                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, ConnectionTypes.PwrDistributionBox);
+                ConnectionMode pForm = new ConnectionMode(false);
+                pForm.Show();
+                Raise(pForm.Controls["m_pShowAtStartUpChk"], "OnClick", EventArgs.Empty);
+                Click(pForm, sButton);
+
+                Assert.True(pForm.IsDisposed);
+                Assert.Equal(eRun, pForm.RunApplication);
+                ProgramOptions.Options pSaved = new ProgramOptions.Options(typeof(SysConfig), ProgramFixture.ConfigFile);
+                pSaved.LoadData();
+                Assert.Equal(bShowAtStartUp, pSaved.GetItem(SysConfig.ShowConnectionsAtStartUp));
+                Assert.Equal(eInterface, pSaved.GetItem(SysConfig.CommunicationInterface));
+                Assert.Equal(ConnectionTypes.SingleAeroBar, pSaved.GetItem(SysConfig.ConnectionType));
+                Assert.Equal("/dev/ttyUSB_chosen", pSaved.GetItem(SysConfig.ComPortName));
+            });
+        }
+
+        /// <summary>Job 4: a value typed into the bar window goes to the bar on Enter and comes back.</summary>
+        [Fact]
+        public void ValueTypedIntoTheBarWindowGoesToTheBar()
+        {
+            Run(pScreen =>
+            {
+                MPControlFrm pForm = pScreen.OpenBarWindow(pScreen.Device(""));
+                TextBox pOutput = Get<TextBox>(pForm, "m_pMPControlOutputTxtBx");
+                Assert.Equal("60", pOutput.Text);
+                pOutput.Text = "75";
+                Raise(pOutput, "OnKeyPress", new KeyPressEventArgs('\r'));
+                // Emptied at once: only the bar's reply can fill it again.
+                pOutput.Text = "";
+                pScreen.Until(() => pOutput.Text != "");
+
+                Assert.Equal("75", pOutput.Text);
+            });
+        }
+
+        /// <summary>
+        /// Job 10: a cell edited in the box window goes to that port's bar; the other bars keep
+        /// their values.
+        /// </summary>
+        [Fact]
+        public void CellEditedInTheBoxWindowGoesToThatPortsBar()
+        {
+            Run(pScreen =>
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, pScreen.Device("--box 1,3,5"));
+                Program.SystemConfig.UpdateItem(SysConfig.IPAddress, "127.0.0.1");
+                MpPwrDistibutionBxFrm pForm = new MpPwrDistibutionBxFrm();
+                pForm.Show();
+                Raise(pForm, "OnActivated", EventArgs.Empty);
+                ListView pTable = Get<ListView>(pForm, "m_pAeroBarListView");
+                int[] iRows = { 0, 2, 4 };
+                Func<int, ListViewItem.ListViewSubItem> Output = i => pTable.Items[i].SubItems[(int)MPAreoBarParameters.Output];
+                pScreen.Until(() => iRows.All(i => Output(i).Text == "60"));
+
+                Rectangle rCell = Output(2).Bounds;
+                Raise(pTable, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, rCell.X + rCell.Width / 2, rCell.Y + rCell.Height / 2, 0));
+                TextBox pEditor = Get<TextBox>(pForm, "m_pListViewTextEditorTxBx");
+                Assert.True(pEditor.Visible);
+                pEditor.Text = "75";
+                Raise(pEditor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                // Emptied at once: only the bars' replies fill them again, port 3's after the edit,
+                // the others' on Refresh Selected.
+                foreach (int i in iRows)
+                {
+                    pTable.Items[i].Checked = i != 2;
+                    Output(i).Text = "";
+                }
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuEditRefreshSelected").PerformClick();
+                pScreen.Until(() => iRows.All(i => Output(i).Text != ""));
+
+                Assert.Equal(new[] { "60", "75", "60" }, iRows.Select(i => Output(i).Text));
+                pForm.Close();
+                // Closing the box window ends the program, which leaves the line to the process end.
+                Get<CommDll>(pForm, "m_pCommPort").Disconnect();
+            });
+        }
+
+        /// <summary>
+        /// Job 6: File Save writes the bar's values to the comma file; File Load, after the file
+        /// dialog and the question listing the values, sends the file's values to the bar.
+        /// </summary>
+        [Fact]
+        public void SavedParametersLoadIntoTheBar()
+        {
+            Run(pScreen =>
+            {
+                MPControlFrm pForm = pScreen.OpenBarWindow(pScreen.Device(""));
+                string sFile = Path.Combine(ProgramFixture.Folder, "bar.txt");
+                Program.SystemConfig.UpdateItem(SysConfig.SaveConfigFileName, sFile);
+                Get<ToolStripMenuItem>(pForm, "m_pMenuFileSave").PerformClick();
+                Assert.Contains("PORTNONE,Output,60", File.ReadAllLines(sFile));
+
+                File.WriteAllText(sFile, File.ReadAllText(sFile).Replace("PORTNONE,Output,60", "PORTNONE,Output,75"));
+                pScreen.Answer = pDialog =>
+                {
+                    ComboBox pName = pDialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (pName != null)
+                    {
+                        pName.Text = sFile;
+                    }
+                    Click(pDialog, pName != null ? "Open" : "Yes");
+                    return true;
+                };
+                Get<ToolStripMenuItem>(pForm, "m_pMenuFileLoad").PerformClick();
+                TextBox pOutput = Get<TextBox>(pForm, "m_pMPControlOutputTxtBx");
+                pOutput.Text = "";
+                pScreen.Until(() => pOutput.Text != "");
+
+                Assert.Equal("75", pOutput.Text);
+                Assert.Equal(2, pScreen.Met.Count);
+                Assert.Contains("\nOutput = 75", pScreen.Met[1]);
+            });
+        }
+
+        /// <summary>Job 7: a wrong password keeps the calibration window (Ctrl+Alt+F12) closed.</summary>
+        [Fact]
+        public void WrongPasswordKeepsTheCalibrationWindowClosed()
+        {
+            Run(pScreen =>
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, "/dev/ttyUSB_none");
+                MPControlFrm pForm = new MPControlFrm();
+                pForm.Show();
+                pScreen.Answer = pDialog =>
+                {
+                    if (!(pDialog is DataEntryDialogFrm))
+                    {
+                        return false;
+                    }
+                    pDialog.Controls.OfType<TextBox>().Single().Text = "not the password";
+                    Click(pDialog, "OK");
+                    return true;
+                };
+                Raise(pForm, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Alt | Keys.F12));
+
+                Assert.Equal(new[] { "Enter Password", "Password Not Valid: A valid password is required to continue" }, pScreen.Met);
+                Assert.Null(Get<CalibrationFrm>(pForm, "m_pCalibrationWindowFrm"));
+                Assert.Empty(Application.OpenForms.OfType<CalibrationFrm>());
+            });
+        }
+    }
+}
