@@ -27,22 +27,22 @@ namespace MPControl.Tests
     {
         /// <summary>
         /// The test thread's windows. A timer hands each modal window that opens (message box, password
-        /// or file dialog) to Answer, or closes it, so that none blocks a test; Met lists them as
-        /// "title" or "title: message". Dispose closes the windows the test left open, then ends the
-        /// device stand-in.
+        /// or file dialog) to Answer once, or closes it, so that none blocks a test, not even one that
+        /// Answer opens; Met lists them as "title" or "title: message". Dispose closes the windows the
+        /// test left open, then ends the device stand-in.
         /// </summary>
         private sealed class Screen : IDisposable
         {
-            private readonly System.Windows.Forms.Timer m_pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            private System.Windows.Forms.Timer m_pTimer;
             private DeviceStandIn m_pDevice;
+            private readonly HashSet<Form> m_pAnswered = new HashSet<Form>();
             public readonly List<string> Met = new List<string>();
             public Func<Form, bool> Answer = pDialog => false;
 
             public Screen()
             {
                 ProgramFixture.Start();
-                m_pTimer.Tick += OnTimerTick;
-                m_pTimer.Start();
+                Watch();
             }
 
             /// <summary>Starts the device stand-in (see DeviceStandIn) and returns its port.</summary>
@@ -52,10 +52,22 @@ namespace MPControl.Tests
                 return m_pDevice.PortName;
             }
 
+            /// <summary>
+            /// A new timer for each round: Mono does not fire a timer again while its Tick runs, and
+            /// Answer may open a dialog of its own.
+            /// </summary>
+            private void Watch()
+            {
+                m_pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+                m_pTimer.Tick += OnTimerTick;
+                m_pTimer.Start();
+            }
+
             private void OnTimerTick(object sender, EventArgs e)
             {
-                m_pTimer.Stop();
-                foreach (Form pDialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired).ToArray())
+                ((System.Windows.Forms.Timer)sender).Dispose();
+                Watch();
+                foreach (Form pDialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired && m_pAnswered.Add(f)).ToArray())
                 {
                     // Mono's message box keeps its text there.
                     FieldInfo pText = pDialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -65,7 +77,6 @@ namespace MPControl.Tests
                         pDialog.Close();
                     }
                 }
-                m_pTimer.Start();
             }
 
             /// <summary>Pumps this thread's messages until bDone (at most 30 s).</summary>
@@ -93,6 +104,21 @@ namespace MPControl.Tests
                 string[] sBoxes = { "m_pMPControlOutputTxtBx", "m_pMPControlPusherTxtBx", "m_pMPControlBalanceTxtBx", "m_pMPControlPulserTxtBx", "m_pMPControlInputGainTxBx", "m_pMPControlInputFilterTxBx" };
                 Until(() => sBoxes.All(s => Get<TextBox>(pForm, s).Text != "") && Get<ComboBox>(pForm, "m_pMPControlModeComBoBx").SelectedItem != null
                     && Get<ToolStripStatusLabel>(pForm, "m_pStatusStripFirmwareVersionTxBx").Text == "V2.10");
+                return pForm;
+            }
+
+            /// <summary>
+            /// Opens the box window on the stand-in with sArgs as MpApplication does and waits until
+            /// the bars on iRows show their output.
+            /// </summary>
+            public MpPwrDistibutionBxFrm OpenBoxWindow(string sArgs, int[] iRows)
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, Device(sArgs));
+                MpPwrDistibutionBxFrm pForm = new MpPwrDistibutionBxFrm();
+                pForm.Show();
+                Raise(pForm, "OnActivated", EventArgs.Empty);
+                ListView pTable = Get<ListView>(pForm, "m_pAeroBarListView");
+                Until(() => iRows.All(i => pTable.Items[i].SubItems[(int)MPAreoBarParameters.Output].Text == "60"));
                 return pForm;
             }
 
@@ -208,15 +234,10 @@ namespace MPControl.Tests
         {
             Run(pScreen =>
             {
-                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, pScreen.Device("--box 1,3,5"));
-                Program.SystemConfig.UpdateItem(SysConfig.IPAddress, "127.0.0.1");
-                MpPwrDistibutionBxFrm pForm = new MpPwrDistibutionBxFrm();
-                pForm.Show();
-                Raise(pForm, "OnActivated", EventArgs.Empty);
-                ListView pTable = Get<ListView>(pForm, "m_pAeroBarListView");
                 int[] iRows = { 0, 2, 4 };
+                MpPwrDistibutionBxFrm pForm = pScreen.OpenBoxWindow("--box 1,3,5", iRows);
+                ListView pTable = Get<ListView>(pForm, "m_pAeroBarListView");
                 Func<int, ListViewItem.ListViewSubItem> Output = i => pTable.Items[i].SubItems[(int)MPAreoBarParameters.Output];
-                pScreen.Until(() => iRows.All(i => Output(i).Text == "60"));
 
                 Rectangle rCell = Output(2).Bounds;
                 Raise(pTable, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, rCell.X + rCell.Width / 2, rCell.Y + rCell.Height / 2, 0));
@@ -235,9 +256,71 @@ namespace MPControl.Tests
                 pScreen.Until(() => iRows.All(i => Output(i).Text != ""));
 
                 Assert.Equal(new[] { "60", "75", "60" }, iRows.Select(i => Output(i).Text));
-                pForm.Close();
-                // Closing the box window ends the program, which leaves the line to the process end.
-                Get<CommDll>(pForm, "m_pCommPort").Disconnect();
+            });
+        }
+
+        /// <summary>
+        /// Jobs 12 and 13: a file saved by the box window holds the rows asked for, each with its
+        /// Port; Open Selected sends it into the checked row's bar only, Copy from that file into
+        /// another port's bar; File Exit closes the window and gives the line back.
+        /// </summary>
+        [Fact]
+        public void ConfigurationSavedByTheBoxWindowGoesBackIntoTheBars()
+        {
+            Run(pScreen =>
+            {
+                int[] iRows = { 0, 2, 4 };
+                MpPwrDistibutionBxFrm pForm = pScreen.OpenBoxWindow("--box 1,3,5", iRows);
+                ListView pTable = Get<ListView>(pForm, "m_pAeroBarListView");
+                Func<int, ListViewItem.ListViewSubItem> Output = i => pTable.Items[i].SubItems[(int)MPAreoBarParameters.Output];
+                string sFile = Path.Combine(ProgramFixture.Folder, "box.txt");
+                Program.SystemConfig.UpdateItem(SysConfig.SaveConfigFileName, sFile);
+                pTable.Items[0].Checked = true;
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileSaveSelected").PerformClick();
+                Assert.All(File.ReadAllLines(sFile), sLine => Assert.StartsWith("PORT1,", sLine));
+                Get<ToolStripButton>(pForm, "m_pSaveConfigBtn").PerformClick();
+                string[] sSaved = File.ReadAllLines(sFile);
+                Assert.Equal(3 * 12, sSaved.Length);
+                Assert.Contains("PORT5,Port,PORT5", sSaved);
+
+                File.WriteAllText(sFile, File.ReadAllText(sFile).Replace("Output,60", "Output,70"));
+                pScreen.Answer = pDialog =>
+                {
+                    if (pDialog is CopyFromTo)
+                    {
+                        // From File, Browse (a file dialog, answered below), then PORT1 of the file to PORT5.
+                        Raise(Get<CheckBox>(pDialog, "m_pCopyFromToUseFileCheckBx"), "OnClick", EventArgs.Empty);
+                        Click(pDialog, "Browse");
+                        Get<ComboBox>(pDialog, "m_pCopyFromToFromComboBx").SelectedItem = MP5601Port.PORT1;
+                        Get<ComboBox>(pDialog, "m_pCopyFromToToComboBx").SelectedItem = MP5601Port.PORT5;
+                        Click(pDialog, "OK");
+                        return true;
+                    }
+                    ComboBox pName = pDialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (pName == null)
+                    {
+                        return false;
+                    }
+                    pName.Text = sFile;
+                    Click(pDialog, "Open");
+                    return true;
+                };
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileOpenSelected").PerformClick();
+                pScreen.Until(() => Output(0).Text == "70");
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileCopy").PerformClick();
+                Assert.Contains("Copy Success: MPAeroBar Parameters Copied Successfully", pScreen.Met);
+                foreach (int i in iRows)
+                {
+                    Output(i).Text = "";
+                }
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuEditRefreshAll").PerformClick();
+                pScreen.Until(() => iRows.All(i => Output(i).Text != ""));
+
+                Assert.Equal(new[] { "70", "60", "70" }, iRows.Select(i => Output(i).Text));
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileExit").PerformClick();
+                Assert.True(pForm.IsDisposed);
+                // A sender left running dies at the program's end (an unhandled exception there).
+                Assert.False(Get<Thread>(Get<CommDll>(pForm, "m_pCommPort"), "m_ptrXceiverThreadEntry").IsAlive);
             });
         }
 

@@ -46,7 +46,17 @@ namespace MPControlInterface
 		}
 		public string FromFileName
 		{
-			get	{ return m_pCopyFromToFileNameTxtBx.Text; }
+			get
+			{
+				// Browse shows the bare file name and keeps the chosen path in Tag; a typed name
+				// is taken as it is.
+				string sPath = m_pCopyFromToFileNameTxtBx.Tag as string;
+				if ((sPath != null) && System.IO.Path.GetFileName(sPath).Equals(m_pCopyFromToFileNameTxtBx.Text))
+				{
+					return sPath;
+				}
+				return m_pCopyFromToFileNameTxtBx.Text;
+			}
 		}
         public bool FromFile
         {

@@ -400,8 +400,9 @@ namespace MPControlInterface {
       string               sData        = "";
 
       try {
-        // When the file cannot be loaded, nothing is sent and the method still returns true.
-        if ( Program.LoadAerobarParametersFromFile( sFilename ) ) {
+        // When the file cannot be loaded, nothing is sent and the method still returns true. A
+        // null file name sends from the file loaded last.
+        if ( sFilename == null || Program.LoadAerobarParametersFromFile( sFilename ) ) {
           for ( eParameter = MPAreoBarParameters.Port; 
                 eParameter < MPAreoBarParameters.UnCalOutput; 
                 eParameter++ ) {
@@ -937,19 +938,21 @@ namespace MPControlInterface {
 
     private bool SaveMPAeroBarData( string sFilename, bool bAll ) {
       MP5601Port  ePort       = MP5601Port.PORTALL;
+      // The saved list is emptied first, so the file holds only the rows asked for now.
+      Program.ClearAerobarSavedParameterList();
       foreach( ListViewItem pAeroBarRow in m_pAeroBarListView.Items ) {
         ePort = (MP5601Port)pAeroBarRow.Tag;
         // Only checked rows are saved, or all rows when bAll is set. Rows without a live bar are
-        // skipped, and so is column 0 because it has no Tag.
-        if ( pAeroBarRow.Checked || bAll ) {
+        // skipped, and so is column 0 because it has no Tag: its Port entry is written instead.
+        // If no barmodel, not setup.
+        if ( ( pAeroBarRow.Checked || bAll ) 
+             && m_ptrMPAeroBarThreadArray[(int)ePort] != null ) {
+          Program.SetAerobarParameterValue( ePort, MPAreoBarParameters.Port, ePort.ToString() );
           foreach( ListViewItem.ListViewSubItem subItem in pAeroBarRow.SubItems ) {
-            // If no barmodel, not setup.
-            if ( m_ptrMPAeroBarThreadArray[(int)ePort] != null ) {
-              if ( subItem.Tag != null ) {
-                Program.SetAerobarParameterValue( ePort, 
-                  (MPAreoBarParameters)subItem.Tag, 
-                  subItem.Text );
-              }
+            if ( subItem.Tag != null ) {
+              Program.SetAerobarParameterValue( ePort, 
+                (MPAreoBarParameters)subItem.Tag, 
+                subItem.Text );
             }
           }
         }
@@ -959,7 +962,24 @@ namespace MPControlInterface {
     } // End SaveMPAeroBarData().
 
 
+    /// <summary>
+    /// Opens a saved configuration file and sends each row's saved values to the bar on its port,
+    /// for the checked rows, or every row that has a bar when bAll is set.
+    /// </summary>
+    private void OpenMPAeroBarData( bool bAll ) {
+      if ( Program.LoadAerobarParametersFromFile() ) {
+        foreach( ListViewItem pAeroBarRow in m_pAeroBarListView.Items ) {
+          if ( ( pAeroBarRow.Checked || bAll ) 
+               && m_ptrMPAeroBarThreadArray[(int)pAeroBarRow.Tag] != null ) {
+            LoadSavedMPAeroBarData( (MP5601Port)pAeroBarRow.Tag );
+          }
+        }
+      }
+    } // End OpenMPAeroBarData().
+
     private void LoadSavedMPAeroBarData( MP5601Port ePort ) {
+      // The file is loaded already: the port's own saved values go to its bar.
+      SetMPAeroBarParametersFromFile( ePort, ePort, null );
     } // End LoadSavedMPAeroBarData().
     
 
@@ -994,11 +1014,11 @@ namespace MPControlInterface {
     } // End OnMPControlInterfaceMenuFileSaveAllClick().
 
     private void OnMPControlInterfaceMenuFileOpenSelectedClick( object sender, EventArgs e ) {
-
+      OpenMPAeroBarData( false );
     } // End OnMPControlInterfaceMenuFileOpenSelectedClick().
 
     private void OnMPControlInterfaceMenuFileOpenAllClick( object sender, EventArgs e ) {
-
+      OpenMPAeroBarData( true );
     } // End OnMPControlInterfaceMenuFileOpenAllClick().
 
     private void OnMPControlInterfaceMenuFileCopyClick( object sender, EventArgs e ) {
@@ -1323,6 +1343,7 @@ namespace MPControlInterface {
 
 
     private void OnMPControlInterfaceMenuFileExitClick( object sender, EventArgs e ) {
+      this.Close();
     } // End OnMPControlInterfaceMenuFileExitClick().
     
 
@@ -1386,6 +1407,8 @@ namespace MPControlInterface {
           pMPAeroBar.EndThread();
         }
       }
+      // The line is given back once the bars have ended, as MPControlFrm does.
+      m_pCommPort.Disconnect();
     } // End OnMPControlInterfaceFormClosing().
 
     
@@ -1423,11 +1446,11 @@ namespace MPControlInterface {
     } // End OnMPControlInterfaceFindAttachedBarsBtnClick()
 
     private void OnOpenConfigBtnClick( object sender, EventArgs e ) {
-
+      OnMPControlInterfaceMenuFileOpenAllClick( sender, e );
     } // End OnOpenConfigBtnClick().
 
     private void OnSaveConfigBtnClick( object sender, EventArgs e ) {
-
+      OnMPControlInterfaceMenuFileSaveAllClick( sender, e );
     } // End OnSaveConfigBtnClick().
     
 
