@@ -13,7 +13,8 @@ PIDS=$!
 python3 stubs/xport_stub.py >/dev/null &
 PIDS="$PIDS $!"
 if [ -z "$DISPLAY" ]; then
-  Xvfb :98 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  # -noreset: the key setting below would go with the reset when setxkbmap, the first client, ends.
+  Xvfb :98 -noreset -screen 0 1280x1024x24 >/dev/null 2>&1 &
   PIDS="$PIDS $!"
   export DISPLAY=:98
   sleep 1

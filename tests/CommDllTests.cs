@@ -2,8 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using CommunicationDll;
 using Xunit;
 
@@ -109,9 +112,35 @@ namespace MPControl.Tests
 			Assert.True(pWatch.ElapsedMilliseconds >= 300);
 		}
 
+		/// <summary>Job 16: over TCP too, a reply that never comes is TIMED_OUT.</summary>
+		[Fact]
+		public void UnansweredTcpMessageTimesOut()
+		{
+			TcpListener pDevice = new TcpListener(IPAddress.Loopback, 0);
+			pDevice.Start();
+			try
+			{
+				m_pComm.Connection(IPAddress.Loopback.ToString(), ((IPEndPoint)pDevice.LocalEndpoint).Port);
+				m_pComm.AddReplyCalBack(pMessage => { m_pReply = pMessage; m_pReplied.Set(); });
+				Assert.True(m_pComm.Connect());
+				using (Socket pConnection = pDevice.AcceptSocket())
+				{
+					Send("\u0002GBY\u0003", 300);
+
+					Assert.True(m_pReplied.Wait(5000));
+					Assert.Equal((int)ErrorCodes.TIMED_OUT, m_pReply.ErrorCode);
+				}
+			}
+			finally
+			{
+				pDevice.Stop();
+			}
+		}
+
 		/// <summary>
 		/// Job 16: unsolicited data reaches the receive callback once every enabled line end has
-		/// come; here line feed alone, so a chunk ending in CR is dropped.
+		/// come; here line feed alone, so a chunk ending in CR is dropped. Once listening is off
+		/// again, the receiver waits for nothing: the line can be closed.
 		/// </summary>
 		[Fact]
 		public void ListeningDeliversDataEndedByTheEnabledLineEnd()
@@ -130,6 +159,14 @@ namespace MPControl.Tests
 			m_pDevice.Write("STA1\n");
 			Assert.True(pGot.Wait(3000));
 			Assert.Equal("STA1\n", sReceived);
+
+			m_pComm.EnableRecListening = false;
+			Thread.Sleep(100);
+			Task<bool> pDisconnect = Task.Run(() => m_pComm.Disconnect());
+			bool bClosed = pDisconnect.Wait(2000);
+			// A byte frees a receiver left waiting for one, so that the run goes on.
+			m_pDevice.Write("\n");
+			Assert.True(bClosed);
 		}
 	}
 

@@ -93,16 +93,16 @@ namespace MPControl.Tests
 
             /// <summary>
             /// Opens the single bar window on sPort as MpApplication does and waits until it shows the
-            /// bar's values.
+            /// bar's values (with bFeedBack those of the feedback models too).
             /// </summary>
-            public MPControlFrm OpenBarWindow(string sPort)
+            public MPControlFrm OpenBarWindow(string sPort, bool bFeedBack = true)
             {
                 Program.SystemConfig.UpdateItem(SysConfig.ComPortName, sPort);
                 MPControlFrm pForm = new MPControlFrm();
                 pForm.Show();
                 Raise(pForm, "OnActivated", EventArgs.Empty);
                 string[] sBoxes = { "m_pMPControlOutputTxtBx", "m_pMPControlPusherTxtBx", "m_pMPControlBalanceTxtBx", "m_pMPControlPulserTxtBx", "m_pMPControlInputGainTxBx", "m_pMPControlInputFilterTxBx" };
-                Until(() => sBoxes.All(s => Get<TextBox>(pForm, s).Text != "") && Get<ComboBox>(pForm, "m_pMPControlModeComBoBx").SelectedItem != null
+                Until(() => sBoxes.Take(bFeedBack ? 6 : 4).All(s => Get<TextBox>(pForm, s).Text != "") && Get<ComboBox>(pForm, "m_pMPControlModeComBoBx").SelectedItem != null
                     && Get<ToolStripStatusLabel>(pForm, "m_pStatusStripFirmwareVersionTxBx").Text == "V2.10");
                 return pForm;
             }
@@ -358,6 +358,29 @@ namespace MPControl.Tests
                 Assert.Equal("75", pOutput.Text);
                 Assert.Equal(2, pScreen.Met.Count);
                 Assert.Contains("\nOutput = 75", pScreen.Met[1]);
+            });
+        }
+
+        /// <summary>
+        /// Job 8: the Comm Terminal (Ctrl+Alt+F5, no password for an MP563x bar) closes at once and
+        /// gives the line back: the bar is read again.
+        /// </summary>
+        [Fact]
+        public void ClosedTerminalGivesTheLineBackToTheBar()
+        {
+            Run(pScreen =>
+            {
+                MPControlFrm pForm = pScreen.OpenBarWindow(pScreen.Device("--model MP563x"), false);
+                Raise(pForm, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Alt | Keys.F5));
+                CommTerminalFrm pTerminal = Get<CommTerminalFrm>(pForm, "m_pCommTerminalWindowFrm");
+                Assert.True(pTerminal.Visible);
+                TextBox pOutput = Get<TextBox>(pForm, "m_pMPControlOutputTxtBx");
+                pOutput.Text = "";
+                pTerminal.Close();
+                pScreen.Until(() => pOutput.Text != "");
+
+                Assert.Equal("60", pOutput.Text);
+                Assert.Null(Get<CommTerminalFrm>(pForm, "m_pCommTerminalWindowFrm"));
             });
         }
 

@@ -145,11 +145,11 @@ namespace CommunicationDll
                                 }
                             } while (bWait == false);
 
-                            // A count of 0 gives an empty array, so Read returns 0 and nothing
-                            // gets delivered.
+                            // A count of 0 gives an empty array and reads nothing, so nothing
+                            // gets delivered (Read would wait for a byte under Mono).
                             rxBuffer = new byte[m_pPort.BytesToRead];
 
-                            if (m_pPort.Read(rxBuffer, 0, m_pPort.BytesToRead) > 0)
+                            if ((rxBuffer.Length > 0) && (m_pPort.Read(rxBuffer, 0, rxBuffer.Length) > 0))
                             {
                                 if (m_bEnableEndOfMessage)
                                 {

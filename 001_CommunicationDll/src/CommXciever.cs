@@ -78,9 +78,10 @@ namespace CommunicationDll
                 if (!m_bEndThread)
                 {
                     // The socket path only drops queued messages; for serial, bytes the device has
-                    // already sent are also read off and thrown away.
+                    // already sent are also read off and thrown away. With none waiting nothing is
+                    // read: ReadExisting would wait for the next byte under Mono.
                     m_pSendArrayBuffer.Clear();
-                    if (m_pPort != null)
+                    if ((m_pPort != null) && (m_pPort.BytesToRead > 0))
                     {
                         m_pPort.BaseStream.Flush();
                         m_pPort.ReadExisting();
@@ -318,7 +319,8 @@ namespace CommunicationDll
             catch (SocketException se)
             {
                 Console.WriteLine("Tranceiver.WaitForReplyTCP Socket Exception: SocketErrorCode: " + se.SocketErrorCode + "; " + se);
-                if (se.SocketErrorCode == SocketError.TimedOut)
+                // Mono reports the receive time-out as WouldBlock.
+                if ((se.SocketErrorCode == SocketError.TimedOut) || (se.SocketErrorCode == SocketError.WouldBlock))
                 {
                     pData.ErrorCode = (int)ErrorCodes.TIMED_OUT;
                 }
