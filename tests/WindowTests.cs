@@ -325,6 +325,25 @@ namespace MPControl.Tests
         }
 
         /// <summary>
+        /// Job 13: the history label at the end of the box window's status strip has a face to click
+        /// (a blank image), and its click shows the message history.
+        /// </summary>
+        [Fact]
+        public void HistoryLabelOfTheBoxWindowShowsTheMessageHistory()
+        {
+            Run(pScreen =>
+            {
+                MpPwrDistibutionBxFrm pForm = pScreen.OpenBoxWindow("--box 1", new[] { 0 });
+                ToolStripStatusLabel pHistory = Get<ToolStripStatusLabel>(pForm, "m_pHistoryStripLbl");
+                Rectangle rLabel = pHistory.Bounds;
+                Assert.Same(pHistory, pHistory.Owner.GetItemAt(rLabel.X + rLabel.Width / 2, rLabel.Y + rLabel.Height / 2));
+                pHistory.PerformClick();
+
+                Assert.True(Get<MessageHistoryFrm>(pForm, "m_pMessageHistory").Visible);
+            });
+        }
+
+        /// <summary>
         /// Job 6: File Save writes the bar's values to the comma file; File Load, after the file
         /// dialog and the question listing the values, sends the file's values to the bar.
         /// </summary>
