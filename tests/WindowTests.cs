@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using CommunicationDll;
@@ -178,6 +179,52 @@ namespace MPControl.Tests
             pForm.Controls.OfType<Button>().Single(pButton => pButton.Text.Replace("&", "") == sButton).PerformClick();
         }
 
+        /// <summary>
+        /// Answers Mono's file dialog (the one with a drop-down name box) with sFile, or a question
+        /// with Yes; false for any other window.
+        /// </summary>
+        private static bool AnswerWithFile(Form pDialog, string sFile)
+        {
+            ComboBox pName = pDialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (pName != null)
+            {
+                pName.Text = sFile;
+            }
+            string[] sButtons = pDialog.Controls.OfType<Button>().Select(pButton => pButton.Text.Replace("&", "")).ToArray();
+            string sAnswer = new[] { "Open", "Save", "Yes" }.FirstOrDefault(sButtons.Contains);
+            if (sAnswer == null)
+            {
+                return false;
+            }
+            Click(pDialog, sAnswer);
+            return true;
+        }
+
+        /// <summary>
+        /// The calibration window as MPControlFrm.ShowCalibrationWindow makes it once the password
+        /// check has passed (the tests begin behind that check): created, shown and wired to the
+        /// form's handlers. Its File menu raises its events on the pool; RaiseFileEvent raises them
+        /// on the test thread, which owns the windows.
+        /// </summary>
+        private static CalibrationFrm OpenCalibrationWindow(MPControlFrm pForm)
+        {
+            CalibrationFrm pCalibration = new CalibrationFrm(Get<MPAeroBar>(pForm, "m_ptrMPAeroBarThread").BarModel);
+            pCalibration.AutoUpdateEnabled = Get<ToolStripMenuItem>(pForm, "m_pMenuSetUpAutoStatusUpdate").Checked;
+            pCalibration.Show();
+            typeof(MPControlFrm).GetField("m_pCalibrationWindowFrm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pForm, pCalibration);
+            foreach (string sEvent in new[] { "FormClosed", "CalibrationAutoStatusEnable", "CalibrationRefresh", "CalibrationMPAeroBarCommand", "CalibrationSaveAsToFile", "CalibrationSaveToFile", "CalibrationLoadFromFile" })
+            {
+                EventInfo pEvent = typeof(CalibrationFrm).GetEvent(sEvent);
+                pEvent.AddEventHandler(pCalibration, Delegate.CreateDelegate(pEvent.EventHandlerType, pForm, "OnCalibrationWindowFrm" + sEvent.Replace("Calibration", "")));
+            }
+            return pCalibration;
+        }
+
+        private static void RaiseFileEvent(CalibrationFrm pCalibration, string sEvent)
+        {
+            ((EventHandler)typeof(CalibrationFrm).GetField(sEvent, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pCalibration))(pCalibration, EventArgs.Empty);
+        }
+
         /// <summary>Job 2: OK stores the choice and lets the program start; Cancel ends it.</summary>
         [Theory]
         [InlineData("OK", DialogResult.OK, false, CommunicationInterface.SerialComPort)]
@@ -296,14 +343,7 @@ namespace MPControl.Tests
                         Click(pDialog, "OK");
                         return true;
                     }
-                    ComboBox pName = pDialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (pName == null)
-                    {
-                        return false;
-                    }
-                    pName.Text = sFile;
-                    Click(pDialog, "Open");
-                    return true;
+                    return AnswerWithFile(pDialog, sFile);
                 };
                 Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileOpenSelected").PerformClick();
                 pScreen.Until(() => Output(0).Text == "70");
@@ -359,16 +399,7 @@ namespace MPControl.Tests
                 Assert.Contains("PORTNONE,Output,60", File.ReadAllLines(sFile));
 
                 File.WriteAllText(sFile, File.ReadAllText(sFile).Replace("PORTNONE,Output,60", "PORTNONE,Output,75"));
-                pScreen.Answer = pDialog =>
-                {
-                    ComboBox pName = pDialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (pName != null)
-                    {
-                        pName.Text = sFile;
-                    }
-                    Click(pDialog, pName != null ? "Open" : "Yes");
-                    return true;
-                };
+                pScreen.Answer = pDialog => AnswerWithFile(pDialog, sFile);
                 Get<ToolStripMenuItem>(pForm, "m_pMenuFileLoad").PerformClick();
                 TextBox pOutput = Get<TextBox>(pForm, "m_pMPControlOutputTxtBx");
                 pOutput.Text = "";
@@ -400,6 +431,37 @@ namespace MPControl.Tests
 
                 Assert.Equal("60", pOutput.Text);
                 Assert.Null(Get<CommTerminalFrm>(pForm, "m_pCommTerminalWindowFrm"));
+            });
+        }
+
+        /// <summary>
+        /// Job 7: the calibration window's Save after its Save As writes the chosen file without a
+        /// dialog; its Open sends the file's uncalibrated output with the uncalibrated command, so the
+        /// bar's output stays the file's Output and the calibration window shows the loaded value.
+        /// </summary>
+        [Fact]
+        public void CalibrationWindowSavesAndLoadsTheUncalibratedOutput()
+        {
+            Run(pScreen =>
+            {
+                MPControlFrm pForm = pScreen.OpenBarWindow(pScreen.Device(""));
+                CalibrationFrm pCalibration = OpenCalibrationWindow(pForm);
+                string sFile = Path.Combine(ProgramFixture.Folder, "calibration.txt");
+                pScreen.Answer = pDialog => AnswerWithFile(pDialog, sFile);
+                RaiseFileEvent(pCalibration, "CalibrationSaveAsToFile");
+                Assert.Equal(new[] { "New Save Aerobar Configuration" }, pScreen.Met);
+                File.Delete(sFile);
+                RaiseFileEvent(pCalibration, "CalibrationSaveToFile");
+                Assert.Single(pScreen.Met);
+
+                string sSaved = File.ReadAllText(sFile);
+                Assert.Contains("PORTNONE,Output,60", sSaved);
+                File.WriteAllText(sFile, Regex.Replace(sSaved, "PORTNONE,UnCalOutput,.*", "PORTNONE,UnCalOutput,45").Replace("PORTNONE,Output,60", "PORTNONE,Output,65"));
+                RaiseFileEvent(pCalibration, "CalibrationLoadFromFile");
+                // The uncalibrated output goes last, after the output.
+                pScreen.Until(() => pCalibration.OutputLevel == "45");
+
+                Assert.Equal("65", Get<TextBox>(pForm, "m_pMPControlOutputTxtBx").Text);
             });
         }
 

@@ -764,7 +764,8 @@ namespace MPControlInterface
         /// Save Current parameters of MPAeroBar to the file "sFileName"
         /// </summary>
         /// <param name="sFileName">name and path of file to be saved</param>
-        private void SaveAerobarParametersToFile(string sFileName)
+        /// <returns>true when the file was written</returns>
+        private bool SaveAerobarParametersToFile(string sFileName)
         {
 
             // The saved list is emptied first, so values from an earlier save or load do not end
@@ -793,7 +794,7 @@ namespace MPControlInterface
             else
                 Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.UnCalOutput, "");
 
-            Program.SaveAerobarParameterToFile(sFileName);
+            return Program.SaveAerobarParameterToFile(sFileName);
 
         }   //  SaveAerobarParametersToFile(string sFileName)
 
@@ -864,10 +865,10 @@ namespace MPControlInterface
                                     m_ptrMPAeroBarThread.SendMpAeroBarMessage(BarCommands.SET_REMOTE_PWM_CALIBRATED, sValue);
                                     break;
 
-                                // The uncalibrated output is sent with the same calibrated output
-                                // command as Output.
+                                // The uncalibrated output has its own command; its read-back
+                                // updates the calibration window.
                                 case MPAreoBarParameters.UnCalOutput:
-                                    m_ptrMPAeroBarThread.SendMpAeroBarMessage(BarCommands.SET_REMOTE_PWM_CALIBRATED, sValue);
+                                    m_ptrMPAeroBarThread.SendMpAeroBarMessage(BarCommands.SET_REMOTE_PWM_UNCALIBRATED, sValue);
                                     break;
 
                                 case MPAreoBarParameters.Pusher:
@@ -1400,7 +1401,9 @@ namespace MPControlInterface
 
         private void OnCalibrationWindowFrmSaveAsToFile(object sender, EventArgs e)
         {
-            SaveAerobarParametersToFile("");
+            // The name chosen is kept for the calibration Save, which then writes it without asking.
+            if (SaveAerobarParametersToFile(""))
+                Program.SystemConfig.UpdateItem(SysConfig.SaveCalibarationConfigFileName, Program.SystemConfig.GetItem(SysConfig.SaveConfigFileName));
         }
 
         //  *****************************************************************************
