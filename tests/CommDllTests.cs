@@ -112,6 +112,25 @@ namespace MPControl.Tests
 			Assert.True(pWatch.ElapsedMilliseconds >= 300);
 		}
 
+		/// <summary>Job 16: a MODBus reply comes back with the bytes read, no more.</summary>
+		[Fact]
+		public void ModbusReplyComesBackAsRead()
+		{
+			Open();
+			TranceiverBuffer pMessage = new TranceiverBuffer { TimeOutInterval = 3000, ByteDelay = 20 };
+			pMessage.SetTxMobBusMessage(1, (byte)MODBusFunctionCodes.WriteSingleRegisters, 1, 0, new ushort[] { 3 });
+			m_pComm.AddMesage(pMessage);
+			byte[] pFrame = new byte[] { 1, 6, 0, 1, 0, 3, 0x98, 0x0B };
+			byte[] pRequest = new byte[pFrame.Length];
+			for (int i = 0; i < pRequest.Length; i++)
+				pRequest[i] = (byte)m_pDevice.ReadByte();
+			Assert.Equal(pFrame, pRequest);
+			m_pDevice.Write(pFrame, 0, pFrame.Length);
+
+			Assert.True(m_pReplied.Wait(5000));
+			Assert.Equal(pFrame, m_pReply.GetRxMessageAsBytes());
+		}
+
 		/// <summary>Job 16: over TCP too, a reply that never comes is TIMED_OUT.</summary>
 		[Fact]
 		public void UnansweredTcpMessageTimesOut()
@@ -120,7 +139,7 @@ namespace MPControl.Tests
 			pDevice.Start();
 			try
 			{
-				m_pComm.Connection(IPAddress.Loopback.ToString(), ((IPEndPoint)pDevice.LocalEndpoint).Port);
+				Assert.True(m_pComm.Connection(IPAddress.Loopback.ToString(), ((IPEndPoint)pDevice.LocalEndpoint).Port));
 				m_pComm.AddReplyCalBack(pMessage => { m_pReply = pMessage; m_pReplied.Set(); });
 				Assert.True(m_pComm.Connect());
 				using (Socket pConnection = pDevice.AcceptSocket())
@@ -138,8 +157,40 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
+		/// Job 16: a send that fails on a connection the device reset still answers its message,
+		/// with the error, and what comes after is refused rather than queued for nothing.
+		/// </summary>
+		[Fact]
+		public void FailedTcpSendAnswersWithTheError()
+		{
+			TcpListener pDevice = new TcpListener(IPAddress.Loopback, 0);
+			pDevice.Start();
+			try
+			{
+				m_pComm.Connection(IPAddress.Loopback.ToString(), ((IPEndPoint)pDevice.LocalEndpoint).Port);
+				m_pComm.AddReplyCalBack(pMessage => { m_pReply = pMessage; m_pReplied.Set(); });
+				Assert.True(m_pComm.Connect());
+				using (Socket pConnection = pDevice.AcceptSocket())
+				{
+					pConnection.LingerState = new LingerOption(true, 0);
+				}
+				Thread.Sleep(200);
+				Send("\u0002GBY\u0003", 300);
+
+				Assert.True(m_pReplied.Wait(5000));
+				Assert.NotEqual((int)ErrorCodes.SUCCESS, m_pReply.ErrorCode);
+				Thread.Sleep(200);
+				Assert.Equal(-1, Send("\u0002GBY\u0003", 300));
+			}
+			finally
+			{
+				pDevice.Stop();
+			}
+		}
+
+		/// <summary>
 		/// Job 16: unsolicited data reaches the receive callback once every enabled line end has
-		/// come; here line feed alone, so a chunk ending in CR is dropped. Once listening is off
+		/// come; here line feed alone, so a chunk ending in CR waits for the rest. Once listening is off
 		/// again, the receiver waits for nothing: the line can be closed.
 		/// </summary>
 		[Fact]
@@ -158,7 +209,7 @@ namespace MPControl.Tests
 			Assert.False(pGot.Wait(300));
 			m_pDevice.Write("STA1\n");
 			Assert.True(pGot.Wait(3000));
-			Assert.Equal("STA1\n", sReceived);
+			Assert.Equal("X\rSTA1\n", sReceived);
 
 			m_pComm.EnableRecListening = false;
 			Thread.Sleep(100);
@@ -178,6 +229,8 @@ namespace MPControl.Tests
 		[InlineData(MODBusFunctionCodes.WriteSingleRegisters, 1, 0, new ushort[] { 3 }, new byte[] { 1, 6, 0, 1, 0, 3, 0x98, 0x0B })]
 		[InlineData(MODBusFunctionCodes.WriteMultipleRegisters, 1, 2, new ushort[] { 0x1234, 5 },
 			new byte[] { 1, 0x10, 0, 1, 0, 2, 4, 0x12, 0x34, 0, 5, 0xB6, 0xD6 })]
+		[InlineData(MODBusFunctionCodes.WriteMultipleCoils, 0x13, 10, new ushort[] { 0xCD, 1 },
+			new byte[] { 1, 0x0F, 0, 0x13, 0, 0x0A, 2, 0xCD, 1, 0x72, 0xCB })]
 		public void ModbusRequestFrames(MODBusFunctionCodes eFunction, uint iStart, uint iCount, ushort[] pData, byte[] pFrame)
 		{
 			TranceiverBuffer pBuffer = new TranceiverBuffer();
@@ -195,7 +248,7 @@ namespace MPControl.Tests
 			Assert.Equal(1, pReply.iDeviceAddress);
 			Assert.Equal(MODBusFunctionCodes.ReadHoldingRegister, pReply.eCommand);
 			Assert.Equal(4, pReply.iByteCount);
-			Assert.Equal(new ushort[] { 10, 0x1234 }, new ArraySegment<ushort>(pReply.iData, 0, 2));
+			Assert.Equal(new ushort[] { 10, 0x1234 }, pReply.iData);
 
 			pBuffer.SetRxMessage(new byte[] { 1, 6, 0, 1, 0, 3, 0x98, 0x0B });
 			pReply = pBuffer.GetRxModBusMessage();

@@ -43,6 +43,7 @@ namespace CommunicationDll
                 // A null or unresolvable address ends up in the catch block, which returns false
                 // instead of throwing.
                 pPingEcho = pPingSend.Send(sIPAddress, 1200, SendBuffer, opt);
+                pPingSend.Dispose();
 
                 sMessage = "Ping Response:,";
                 sMessage += "Ping Results from Address: " + sIPAddress;
@@ -52,7 +53,7 @@ namespace CommunicationDll
                     if (pPingEcho.Status == IPStatus.Success)
                     {
                         bResponce = true;
-                        sMessage += "RoundTrip Time: " + pPingEcho.RoundtripTime.ToString() + "mS ";
+                        sMessage += ", RoundTrip Time: " + pPingEcho.RoundtripTime.ToString() + "mS ";
                         sMessage += ", Sent: " + sData.Length.ToString() + "Bytes";
                         sMessage += ", Data Sent: " + sData;
                         sMessage += ", Rec: " + pPingEcho.Buffer.Length.ToString() + " Bytes";

@@ -76,6 +76,7 @@ namespace CommunicationDll
                 // The timeout is 1200 ms. The payload is the ASCII bytes of sData, one byte per
                 // character, so 32 characters send 32 bytes.
                 pPingReply = pPing.Send(sIPAddress, 1200, pDataByte, pPingOptions);
+                pPing.Dispose();
 
                 if (pPingReply == null)
                 {
@@ -251,11 +252,14 @@ namespace CommunicationDll
       }
       /// <summary>
       /// Only parses the address and builds the transceiver thread. The socket connects later in
-      /// Connect. This overload always returns false, so callers cannot use its result as a success
-      /// test. IPAddress.Parse throws to the caller on a malformed address.
+      /// Connect. It returns false when the threads could not be set up. IPAddress.Parse throws to
+      /// the caller on a malformed address.
       /// </summary>
       public bool Connection(String sIPAddress, int iPortNumber)
       {
+        // return flag
+        bool bSreturn = false;
+
         // Create the TCP socket
         m_pEthernetClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -271,9 +275,9 @@ namespace CommunicationDll
           // Save the port number
           m_iEthernetPortNumber = iPortNumber;
 
-          InitializeThreads("Ethernet Client on " + sIPAddress);
+          bSreturn = InitializeThreads("Ethernet Client on " + sIPAddress);
         }
-        return false;
+        return bSreturn;
       }
       /// <summary>
       /// Opens the serial port or connects the socket, then starts the threads. It must follow a
@@ -319,7 +323,7 @@ namespace CommunicationDll
             else
             {
               // Send the connection message to the error callbacks
-              OnTranscieverErrorMessageData("Connected on " + m_pCommPort.PortName);
+              OnTranscieverErrorMessageData("Not connected: no serial port or socket set up");
               bSreturn = false;
             }
           }
@@ -330,6 +334,11 @@ namespace CommunicationDll
           m_pLastException = pEx;
 
           Console.WriteLine("Error: " + pEx.TargetSite.ToString() + pEx.Source + "(" + pEx.ToString() + ")");
+          // A port opened before the failure is not left open behind the false.
+          if ((m_pCommPort != null) && m_pCommPort.IsOpen)
+          {
+            m_pCommPort.Close();
+          }
           bSreturn = false;
         }
         return bSreturn;
@@ -393,6 +402,7 @@ namespace CommunicationDll
               }
 
               m_pEthernetClient.Disconnect(false) ;
+              m_pEthernetClient.Close();
             }
           }
 
@@ -882,8 +892,11 @@ namespace CommunicationDll
       {
         if (ExceptionError != null)
         {
-          // Send the Error
-          ExceptionError.BeginInvoke(pExceptionError, null, null);
+          // Send the Error to each handler: BeginInvoke takes a delegate with one target only.
+          foreach (ExceptionErrorDelegateEventHandler pHandler in ExceptionError.GetInvocationList())
+          {
+            pHandler.BeginInvoke(pExceptionError, null, null);
+          }
         }
       }
       /// <summary>
@@ -896,12 +909,14 @@ namespace CommunicationDll
           //Search event call back array
           for (int i = 0; i < c_iMaximumNumberOfCallBacks; i++)
           {
+            // Read once: a slot emptied between the check and the call would throw
+            XcieverCallbackDelegateEventHandler pCallBack = m_pCommSendCallBacks[i];
             // Make sure callback is valid!
-            if (m_pCommSendCallBacks[i] != null)
+            if (pCallBack != null)
             {
               // The callbacks are invoked asynchronously, so their order across slots and against
               // later events is not guaranteed. The sending thread never waits for them.
-              m_pCommSendCallBacks[i].BeginInvoke(pMessage, null, null);
+              pCallBack.BeginInvoke(pMessage, null, null);
             }
           }
         }
@@ -916,10 +931,12 @@ namespace CommunicationDll
           //Search event call back array
           for (int i = 0; i < c_iMaximumNumberOfCallBacks; i++)
           {
+            // Read once: a slot emptied between the check and the call would throw
+            XcieverCallbackDelegateEventHandler pCallBack = m_pCommReplyCallBacks[i];
             // Make sure callback is valid!
-            if (m_pCommReplyCallBacks[i] != null)
+            if (pCallBack != null)
             {
-              m_pCommReplyCallBacks[i].BeginInvoke(pMessage, null, null);
+              pCallBack.BeginInvoke(pMessage, null, null);
             }
           }
         }
@@ -934,10 +951,12 @@ namespace CommunicationDll
           //Search event call back array
           for (int i = 0; i < c_iMaximumNumberOfCallBacks; i++)
           {
+            // Read once: a slot emptied between the check and the call would throw
+            MessageCallbackDelegateEventHandler pCallBack = m_pCommErrorCallBacks[i];
             // Make sure callback is valid!
-            if (m_pCommErrorCallBacks[i] != null)
+            if (pCallBack != null)
             {
-              m_pCommErrorCallBacks[i].BeginInvoke(sErrorMessage, null, null);
+              pCallBack.BeginInvoke(sErrorMessage, null, null);
             }
           }
         }
@@ -952,10 +971,12 @@ namespace CommunicationDll
           //Search event call back array
           for (int i = 0; i < c_iMaximumNumberOfCallBacks; i++)
           {
+            // Read once: a slot emptied between the check and the call would throw
+            ReceiveCallbackDelegateEventHandler pCallBack = m_pCommReceiveCallBacks[i];
             // Make sure callback is valid!
-            if (m_pCommReceiveCallBacks[i] != null)
+            if (pCallBack != null)
             {
-              m_pCommReceiveCallBacks[i].BeginInvoke(sMessage, null, null);
+              pCallBack.BeginInvoke(sMessage, null, null);
             }
           }
         }

@@ -35,8 +35,6 @@ namespace CommunicationDll
             m_bEnableLineFeed = false;
             m_bEnableListing = false;
 
-            // This value is stored but never used; framing always checks
-            // TranceiverBuffer.EndOfMessage.
             m_iEndOfMessageByte = TranceiverBuffer.EndOfMessage;
         }
 
@@ -97,9 +95,8 @@ namespace CommunicationDll
         }
 
         /// <summary>
-        /// The flags latch across reads until all three are set. A read that doesn't complete a
-        /// frame is thrown away, so only the last chunk of a frame gets delivered, terminators
-        /// included.
+        /// The flags latch across reads until all three are set. The reads of a frame are gathered
+        /// and the whole frame gets delivered, terminators included.
         /// </summary>
         private void ListenForSerialMessage()
         {
@@ -151,10 +148,12 @@ namespace CommunicationDll
 
                             if ((rxBuffer.Length > 0) && (m_pPort.Read(rxBuffer, 0, rxBuffer.Length) > 0))
                             {
+                                sBuffer += System.Text.Encoding.UTF8.GetString(rxBuffer);
+
                                 if (m_bEnableEndOfMessage)
                                 {
                                     {
-                                        if ((Array.IndexOf(rxBuffer, TranceiverBuffer.EndOfMessage) >= 0) && m_bEnableEndOfMessage)
+                                        if ((Array.IndexOf(rxBuffer, m_iEndOfMessageByte) >= 0) && m_bEnableEndOfMessage)
                                         {
                                             bETXFound = true;
                                         }
@@ -203,13 +202,13 @@ namespace CommunicationDll
                                     bCarriageReturn = false;
                                     bLineFeed = false;
 
-                                    sBuffer = System.Text.Encoding.UTF8.GetString(rxBuffer);
                                     rxBuffer = null;
 
                                     if (CommDataRecieved != null)
                                     {
                                         CommDataRecieved.BeginInvoke(sBuffer, null, null);
                                     }
+                                    sBuffer = "";
                                 }
                             }
                         }
@@ -259,11 +258,15 @@ namespace CommunicationDll
                             SocketError error;
                             // Non-success results, timeouts among them, skip the byte and go back
                             // to the loop, so a receive timeout on the socket just makes it poll
-                            // again.
-                            m_pClient.Receive(Buffer, 0, 1, SocketFlags.None, out error);
+                            // again. No byte with success means the peer closed: listening ends.
+                            int iReceived = m_pClient.Receive(Buffer, 0, 1, SocketFlags.None, out error);
                             switch (error)
                             {
                                 case SocketError.Success:
+                                    if (iReceived == 0)
+                                    {
+                                        return;
+                                    }
                                     break;
                                 case SocketError.NoData:
                                     continue;
@@ -271,7 +274,7 @@ namespace CommunicationDll
                                     continue;
                             }
 
-                            if (TranceiverBuffer.EndOfMessage == Buffer[0])
+                            if (m_iEndOfMessageByte == Buffer[0])
                             {
                                 bETXFound = true;
                             }
@@ -299,7 +302,8 @@ namespace CommunicationDll
                                     SendRecieveCallback(sBuffer);
                                 }
                             }
-                            else
+                            else if ((m_iEndOfMessageByte != Buffer[0]) && (TranceiverBuffer.CarriageReturnByte != Buffer[0]) &&
+                                     (TranceiverBuffer.NewLineByte != Buffer[0]))
                             {
                                 ArrayByteBuffer.Add(Buffer[0]);
                             }

@@ -188,16 +188,19 @@ namespace CommunicationDll
         }
 
         // Restores the framing defaults the terminal changed, then drops queued messages and
-        // buffered port data so later users start clean. The ExceptionError handler is not removed
-        // here.
-        m_pComPort.EnableRecListening = false;
-        m_pComPort.EnableReceiveETX = true;
-        m_pComPort.EnableReceiveCarriageReturn = false;
-        m_pComPort.EnableReceiveLineFeed = false;
+        // buffered port data so later users start clean; the ExceptionError handler goes too.
+        if (m_pComPort != null)
+        {
+          m_pComPort.ExceptionError -= new ExceptionErrorDelegateEventHandler(OnComPortExceptionError);
+          m_pComPort.EnableRecListening = false;
+          m_pComPort.EnableReceiveETX = true;
+          m_pComPort.EnableReceiveCarriageReturn = false;
+          m_pComPort.EnableReceiveLineFeed = false;
 
-        // Clean out comm pairals
-        m_pComPort.PurgePendingMessages();
-        m_pComPort.PurgePortBuffer();
+          // Clean out comm pairals
+          m_pComPort.PurgePendingMessages();
+          m_pComPort.PurgePortBuffer();
+        }
       }
       else
       {

@@ -144,7 +144,8 @@ namespace CommunicationDll
 
             m_bEndThread = false;
 
-            m_pSendArrayBuffer = new ArrayList();
+            // Callers add and purge from their own threads while the worker takes the head.
+            m_pSendArrayBuffer = ArrayList.Synchronized(new ArrayList());
 			m_pSendArrayBuffer.Clear();
         }
 
@@ -156,12 +157,15 @@ namespace CommunicationDll
             {
                 if (m_pSendArrayBuffer != null)
                 {
-                    if (m_pSendArrayBuffer.Count > 0)
+                    // Removes the oldest entry. The read at index 0 and RemoveAt hold the list's lock
+                    // together, so a purge or add in between cannot change which entry goes.
+                    lock (m_pSendArrayBuffer.SyncRoot)
                     {
-                        // Removes the oldest entry. The read at index 0 and RemoveAt are two
-                        // separate ArrayList calls with no lock around them.
-                        pMessage = (TranceiverBuffer)m_pSendArrayBuffer[0];
-                        m_pSendArrayBuffer.RemoveAt(0);
+                        if (m_pSendArrayBuffer.Count > 0)
+                        {
+                            pMessage = (TranceiverBuffer)m_pSendArrayBuffer[0];
+                            m_pSendArrayBuffer.RemoveAt(0);
+                        }
                     }
                 }
             }
@@ -178,7 +182,8 @@ namespace CommunicationDll
         /// <summary>
         /// Worker loop meant to run on its own thread. It polls the queue every 100 ms while the
         /// queue is empty. Any exception ends the loop for good, and the thread does not restart
-        /// itself.
+        /// itself: the message it was sending gets its reply marked with the error, and later
+        /// messages are refused.
         /// </summary>
         internal void SendCommMessage()
         {
@@ -261,8 +266,28 @@ namespace CommunicationDll
                 if (m_bEndThread == false)
                 {
                     SendCommExceptionError(ex);
-                    pBuffer.ErrorCode = (int)ErrorCodes.ERROR;
-                    pBuffer.ErrorMessage = ex.TargetSite + ", " + ErrorCodes.ERROR + ", " + ex.Message;
+                    // Between messages (an abort while waiting) there is none to mark.
+                    if (pBuffer != null)
+                    {
+                        pBuffer.ErrorCode = (int)ErrorCodes.ERROR;
+                        pBuffer.ErrorMessage = ex.TargetSite + ", " + ErrorCodes.ERROR + ", " + ex.Message;
+                    }
+                }
+            }
+            finally
+            {
+                // Only an exception ends the loop with the flag still clear.
+                if (m_bEndThread == false)
+                {
+                    EndThread();
+                    if ((pBuffer != null) && pBuffer.WaitForReply)
+                    {
+                        if (pBuffer.ErrorCode == (int)ErrorCodes.SUCCESS)
+                        {
+                            pBuffer.ErrorCode = (int)ErrorCodes.ERROR;
+                        }
+                        SendReplyCallback(pBuffer);
+                    }
                 }
             }
         }
@@ -392,9 +417,7 @@ namespace CommunicationDll
                 } while ((NumBytesRead == 0) && (bTimeOut == false));
 
 
-                // One byte bigger than needed, so for Modbus SetRxMessage receives a trailing zero
-                // byte.
-                Buffer = new byte[NumBytesRead + 1];
+                Buffer = new byte[NumBytesRead];
 
                 if (NumBytesRead > 0)
                 {
@@ -402,6 +425,8 @@ namespace CommunicationDll
 
                     if (pData.IsModbus)
                     {
+                        // Only the bytes read: Read may return fewer than were waiting.
+                        Array.Resize(ref Buffer, NumBytesRead);
                         pData.SetRxMessage(Buffer);
                     }
                     else

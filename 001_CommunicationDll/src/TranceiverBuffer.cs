@@ -335,11 +335,19 @@ namespace CommunicationDll
                     pSendArray.Add((byte)(iData[0] >> 8));
                     pSendArray.Add((byte)(iData[0] & 0x0FF));
                     break;
-                // Only the coil count is added for this case. No byte count or coil data is
-                // appended, whatever iData contains.
+                // The coil count, then the byte count and the packed coil bytes: one byte for each
+                // iData entry, its low byte (a null iData leaves them out).
                 case MODBusFunctionCodes.WriteMultipleCoils:
                     pSendArray.Add((byte)(iRegisterCount >> 8));
                     pSendArray.Add((byte)(iRegisterCount & 0xFF));
+                    if (iData != null)
+                    {
+                        pSendArray.Add((byte)iData.Length);
+                        for (i = 0; i < iData.Length; i++)
+                        {
+                            pSendArray.Add((byte)(iData[i] & 0xFF));
+                        }
+                    }
                     break;
                 case MODBusFunctionCodes.WriteMultipleRegisters:
                     pSendArray.Add((byte)(iRegisterCount >> 8));
@@ -574,10 +582,9 @@ namespace CommunicationDll
                     // Create The String Of Data
                     pModBusMessage.iByteCount = pData[iArrayCount];
                     iArrayCount++;
-                    // The array is sized to the byte count, but only byteCount / 2 words are
-                    // filled. The upper half stays zero. Example: a byte count of 4 gives an array
-                    // of length 4 with entries 0 and 1 set.
-                    pModBusMessage.iData = new ushort[(int)(pModBusMessage.iByteCount)];
+                    // One word for every two bytes. Example: a byte count of 4 gives an array of
+                    // length 2.
+                    pModBusMessage.iData = new ushort[(int)(pModBusMessage.iByteCount) / 2];
                     // Each register arrives as two bytes, high byte first. An odd byte count
                     // leaves the final byte unread. For ReadCoils and ReadDiscreteInputs the
                     // packed bit bytes are also paired into words this way.
@@ -827,12 +834,12 @@ namespace CommunicationDll
                         }
                         else if (byData == 10)
                         {
-                            sData += "\r";
+                            sData += "\n";
 
                         }
                         else if (byData == 13)
                         {
-                            sData += "\n";
+                            sData += "\r";
                         }
                         else
                         {
