@@ -91,6 +91,8 @@ namespace MPControl.Tests
 			Assert.Equal("Limits", sName);
 			Assert.Equal("10;90", sValue);
 			Assert.False(pRead.ReadRecord("Missing", ref sValue));
+			Assert.False(pRead.ReadRecord("Missing", ref pValues));
+			Assert.False(pRead.ReadNextRecord(ref sName, ref pValues, 2));
 
 			Assert.Equal(1, pRead.OpenRecord(sFile, ref sSection, 1));
 			Assert.Equal("BAR2", sSection);
@@ -98,17 +100,18 @@ namespace MPControl.Tests
 			Assert.Equal("75", sValue);
 			Assert.Equal(-1, pRead.OpenRecord(sFile, "Bar3"));
 			pRead.CloseRecordFile();
+			Assert.False(pRead.ReadLine(ref sValue));
 		}
 
 		/// <summary>
 		/// Job 17: count, address, type and data of each Intel hex line, parsed by Utilities'
-		/// hex conversions; a record longer than the 16-byte buffer stops the reader.
+		/// hex conversions; a record of more than 16 data bytes keeps them all.
 		/// </summary>
 		[Fact]
 		public void IntelHexReaderSplitsEachRecord()
 		{
 			string sFile = WriteFile("fw.hex", ":0300300002337A1E\n:10010000214601360121470136007EFE09D2190140\n"
-				+ ":00000001FF\n:11000000" + new string('0', 34) + "EF\n");
+				+ ":00000001FF\n:11000000" + new string('0', 32) + "05EA\n");
 			IntelHexFileReader pHex = new IntelHexFileReader();
 			stHexFileRecord pRecord = new stHexFileRecord();
 			Assert.True(pHex.OpenRead(sFile));
@@ -128,6 +131,10 @@ namespace MPControl.Tests
 			Assert.True(pHex.ReadNextHexRecord(ref pRecord));
 			Assert.Equal((byte)IntelHexFileReader.RecordType.TERMINATION, pRecord.bType);
 			Assert.Equal((byte)0, pRecord.bByteCount);
+
+			Assert.True(pHex.ReadNextHexRecord(ref pRecord));
+			Assert.Equal((byte)17, pRecord.bByteCount);
+			Assert.Equal(5, pRecord.bData[16]);
 
 			Assert.False(pHex.ReadNextHexRecord(ref pRecord));
 			pHex.CloseRead();

@@ -81,9 +81,11 @@ namespace FileLib
                 }
                 m_sFilename = sFilename;
                 bReturn = OpenNew("Record", ref m_sFilename, FILE_FILTER.ALL);
-                // This is set even when OpenNew fails, so CloseRecordFile may later try to close a
-                // writer that was never opened.
-                m_iFileOpen = c_iFileOpenWrite;
+                // Only a file that OpenNew opened is marked open for writing.
+                if (bReturn)
+                {
+                    m_iFileOpen = c_iFileOpenWrite;
+                }
             }
             catch
             {
@@ -94,7 +96,7 @@ namespace FileLib
 
         /// <summary>
         /// Returns the number of elements loaded, or -1 when the file or section is missing. The
-        /// state field stays closed, so CloseRecord does not close this reader.
+        /// reader is marked open, so CloseRecord and CloseRecordFile close it.
         /// </summary>
         public int OpenRecord(string sFilename, string sRecordStart)
         {
@@ -106,6 +108,7 @@ namespace FileLib
                     m_sFilename = sFilename;
                     if (this.OpenRead(m_sFilename))
                     {
+                        m_iFileOpen = c_iFileOpenRead;
                         // Section names are matched only after upper-casing, so the section line
                         // in the file must itself be in upper case.
                         if (FindRecoderStart("[" + sRecordStart.ToUpper() + "]"))
@@ -140,6 +143,7 @@ namespace FileLib
                     m_sFilename = sFilename;
                     if (this.OpenRead(m_sFilename))
                     {
+                        m_iFileOpen = c_iFileOpenRead;
                         // With iSkip 0 this takes the first header, and with iSkip 2 the third.
                         // "[END_RECORD]" lines are not counted.
                         if (FindRecoderStart(ref sRecordStart, iSkip))
@@ -177,6 +181,7 @@ namespace FileLib
                     m_sFilename = sFilename;
                     if (this.OpenRead(m_sFilename))
                     {
+                        m_iFileOpen = c_iFileOpenRead;
                         if (FindRecoderStart("[" + sRecordStart.ToUpper() + "]"))
                         {
                             iReturn = LoadRecord("[" + sSubRecordEnd.ToUpper() + "]");
@@ -201,9 +206,8 @@ namespace FileLib
             try
             {
                 sData = this.GetRecord(sRecordName).Split(c_cDelimitor);
-                // An array never equals "", so this branch is never taken. The result is true
-                // whenever the split succeeds, even for an empty record.
-                if (sData.Equals(""))
+                // A missing or empty record splits into one empty field.
+                if ((sData.Length == 1) && sData[0].Equals(""))
                 {
                     bReturn = false;
                 }
@@ -273,9 +277,8 @@ namespace FileLib
                 {
                     sData = sDataBuffer.Split(c_cDelimitor);
                 }
-                // If the read fails, sData keeps the caller's array, and a null array makes this
-                // line throw, which is caught and returns false.
-                if (sData.Length == 0)
+                // If the read fails, sData keeps the caller's array and the result is false.
+                if ((bReturn == false) || (sData.Length == 0))
                 {
                     bReturn = false;
                 }
@@ -775,8 +778,7 @@ namespace FileLib
             {
                 string sBuffer = "";
                 string sData = "";
-                // The buffer is fixed at 16 bytes, so a record with more data throws and
-                // ReadNextHexRecord returns false. Shorter records leave the remaining bytes as
+                // The buffer holds at least 16 bytes; shorter records leave the remaining bytes as
                 // zero.
                 byte[] byReturn = new byte[16];
                 int iIndex = 0;
@@ -784,6 +786,10 @@ namespace FileLib
                 // The data runs from character 9 up to the last two checksum characters. Example:
                 // a line of length 43 gives 32 characters, which is 16 bytes.
                 sData = m_sHexRecord.Substring(9, m_sHexRecord.Length - 2 - 9);
+                if ((sData.Length / 2) > byReturn.Length)
+                {
+                    byReturn = new byte[sData.Length / 2];
+                }
                 if (!sData.Equals(""))
                 {
                     iData = 0;

@@ -214,6 +214,7 @@ namespace FileLib
 				{
 					m_fsWriteFile = new StreamWriter(sFileName);
 					m_sFilename = sFileName;
+					m_lBytesWritten = 0;
 
 					m_sFilePath = GetPath(sFileName);
 
