@@ -128,6 +128,7 @@ namespace MPControl.Tests
                 // As MpPwrDistibutionBxFrm: the box and each bar on one CommDll.
                 MP5601InterfaceBox pBox = new MP5601InterfaceBox(ref pLine.Comm) { TimeOutInterval = 1000 };
                 pBox.MP5601NewDataMessage += (s, e, d) => pLine.Add("BOX " + e + " " + d);
+                pBox.MP5601NewDataMessage += (s, e, d) => pLine.Add("SECOND " + e);
                 new Thread(pBox.SendNextCommand) { IsBackground = true }.Start();
                 // Ended bars give their reply callback slot back; CommDll has ten.
                 for (int i = 0; i < 12; i++)
@@ -140,6 +141,7 @@ namespace MPControl.Tests
 
                 pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_ATTACHED, MP5601Port.PORTNONE, "");
                 pLine.WaitFor("BOX BarsAttachedChg");
+                pLine.WaitFor("SECOND BarsAttachedChg");
                 Assert.True(pBox.ConnectedPorts[(int)MP5601Port.PORT3] && !pBox.ConnectedPorts[(int)MP5601Port.PORT2]);
 
                 pBar3.SendMpAeroBarMessage(BarCommands.GET_BAR_MODEL, "");
@@ -152,7 +154,8 @@ namespace MPControl.Tests
                 pLine.WaitFor("PORT3 GainChg 1");
 
                 // The box's own answers: no bar in standby (reported inverted), none in alarm,
-                // then port 5 in alarm test; the input voltages in tenths of a volt.
+                // then port 5 in alarm test, which is neither of the two bits the box reports
+                // (bit 1, bit 0); the input voltages in tenths of a volt.
                 pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_STANDBY, MP5601Port.PORTNONE, "");
                 pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_ALARM, MP5601Port.PORTNONE, "");
                 pBox.SendMp5601Message(MP5601Commands.READ_POWER_INPUT, MP5601Port.PORTNONE, "");
@@ -162,7 +165,7 @@ namespace MPControl.Tests
                 pBar5.SendMpAeroBarMessage(BarCommands.SET_ALARM_TEST, true.ToString());
                 pLine.WaitFor("PORT5 AlrmStateChg ALARM_TEST");
                 pBox.SendMp5601Message(MP5601Commands.READ_BARS_IN_ALARM, MP5601Port.PORTNONE, "");
-                Assert.Equal("8,0", pLine.WaitFor("BOX BarsInAlarmChg", 2));
+                Assert.Equal("0,0", pLine.WaitFor("BOX BarsInAlarmChg", 2));
 
                 // No bar answers on port 2.
                 pBar2.SendMpAeroBarMessage(BarCommands.GET_BAR_MODEL, "");

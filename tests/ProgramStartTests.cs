@@ -21,8 +21,11 @@ namespace MPControl.Tests
             Directory.Delete(m_sConfigHome, true);
         }
 
-        /// <summary>Runs the program until bDone holds (or 15 s), then ends it.</summary>
-        private void RunProgramUntil(Func<bool> bDone)
+        /// <summary>
+        /// Runs the program until bDone holds (or 15 s), then ends it; true when it had ended by
+        /// itself.
+        /// </summary>
+        private bool RunProgramUntil(Func<bool> bDone)
         {
             ProcessStartInfo pStart = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MPControlInterface.exe"))
             {
@@ -34,12 +37,17 @@ namespace MPControl.Tests
             using (Process pProgram = Process.Start(pStart))
             {
                 Stopwatch pWatch = Stopwatch.StartNew();
-                while (!bDone() && pWatch.ElapsedMilliseconds < 15000)
+                while (!bDone() && !pProgram.HasExited && pWatch.ElapsedMilliseconds < 15000)
                 {
                     Thread.Sleep(100);
                 }
-                pProgram.Kill();
+                bool bEnded = pProgram.HasExited;
+                if (!bEnded)
+                {
+                    pProgram.Kill();
+                }
                 pProgram.WaitForExit();
+                return bEnded;
             }
         }
 
@@ -77,6 +85,20 @@ namespace MPControl.Tests
             ChangeSetting("ProgramVersion", "13.0");
             RunProgramUntil(() => Setting("ProgramVersion") == "14.0");
             Assert.Equal("5", Setting("AeroBarAutoRefreshInterval"));
+        }
+
+        /// <summary>
+        /// Job 1: when the window cannot be made (here the stored port is a number, not a name),
+        /// the program ends instead of running on with no window.
+        /// </summary>
+        [Fact]
+        public void ProgramEndsWhenItsWindowCannotBeMade()
+        {
+            RunProgramUntil(() => File.Exists(IniFile) && Setting("ProgramVersion") == "14.0");
+            ChangeSetting("ShowConnectionsAtStartUp", "False");
+            File.WriteAllText(IniFile, Regex.Replace(File.ReadAllText(IniFile), "<ComPortName [^>]*>[^<]*<", "<ComPortName Type=\"System.Int32, mscorlib\">1<"));
+
+            Assert.True(RunProgramUntil(() => false));
         }
     }
 }

@@ -333,7 +333,7 @@ namespace MPControl.Tests
                 File.WriteAllText(sFile, File.ReadAllText(sFile).Replace("Output,60", "Output,70"));
                 pScreen.Answer = pDialog =>
                 {
-                    if (pDialog is CopyFromTo)
+                    if ((pDialog is CopyFromTo) && !Get<Button>(pDialog, "m_pCopyFromToBrowseForFileBtn").Enabled)
                     {
                         // From File, Browse (a file dialog, answered below), then PORT1 of the file to PORT5.
                         Raise(Get<CheckBox>(pDialog, "m_pCopyFromToUseFileCheckBx"), "OnClick", EventArgs.Empty);
@@ -349,6 +349,9 @@ namespace MPControl.Tests
                 pScreen.Until(() => Output(0).Text == "70");
                 Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileCopy").PerformClick();
                 Assert.Contains("Copy Success: MPAeroBar Parameters Copied Successfully", pScreen.Met);
+                // OK with no port chosen copies nothing.
+                pScreen.Answer = pDialog => { Click(pDialog, "OK"); return true; };
+                Get<ToolStripMenuItem>(pForm, "m_pMPControlInterfaceMenuFileCopy").PerformClick();
                 foreach (int i in iRows)
                 {
                     Output(i).Text = "";
@@ -408,6 +411,30 @@ namespace MPControl.Tests
                 Assert.Equal("75", pOutput.Text);
                 Assert.Equal(2, pScreen.Met.Count);
                 Assert.Contains("\nOutput = 75", pScreen.Met[1]);
+            });
+        }
+
+        /// <summary>
+        /// Jobs 5 and 6: before the bar has reported a mode, closing the mode list sends nothing and
+        /// File Save writes the mode empty.
+        /// </summary>
+        [Fact]
+        public void BarWindowWithNoModeYetSavesAndSendsNoMode()
+        {
+            Run(pScreen =>
+            {
+                Program.SystemConfig.UpdateItem(SysConfig.ComPortName, "/dev/ttyUSB_none");
+                MPControlFrm pForm = new MPControlFrm();
+                pForm.Show();
+                ComboBox pMode = Get<ComboBox>(pForm, "m_pMPControlModeComBoBx");
+                Assert.Null(pMode.SelectedItem);
+                Raise(pMode, "OnDropDownClosed", EventArgs.Empty);
+                Assert.Empty(Get<System.Collections.ArrayList>(Get<MPAeroBar>(pForm, "m_ptrMPAeroBarThread"), "m_pCommandMessageBuffer"));
+
+                string sFile = Path.Combine(ProgramFixture.Folder, "nomode.txt");
+                Program.SystemConfig.UpdateItem(SysConfig.SaveConfigFileName, sFile);
+                Get<ToolStripMenuItem>(pForm, "m_pMenuFileSave").PerformClick();
+                Assert.Contains("PORTNONE,Mode,", File.ReadAllLines(sFile));
             });
         }
 

@@ -149,9 +149,8 @@ namespace MPControlInterface
                     }
                     if (iPosition < 0)
                     {
-                        // Need to add the com port
-                        m_pComportSelectCombo.Items.Add(sComport);
-                        iPosition = 0;
+                        // Need to add the com port, and select it where it went
+                        iPosition = m_pComportSelectCombo.Items.Add(sComport);
                     }
                     m_pComportSelectCombo.SelectedIndex = iPosition;
                 }
@@ -189,7 +188,7 @@ namespace MPControlInterface
         {
             if (m_pIPAddressSpecificTxtBx.Enabled && (eMouseEvent.Button==MouseButtons.Right))
             {
-                m_pIPAddressSpecificTxtBx.ContextMenu.Show(m_pIPContextMenu, eMouseEvent.Location);
+                m_pIPContextMenu.Show(m_pIPAddressSpecificTxtBx, eMouseEvent.Location);
             }
 
         }

@@ -27,6 +27,7 @@ namespace MPControlInterface
 
             m_pCopyFromToUseFileCheckBx.Checked = false;
             m_pCopyFromToFileNameTxtBx.Text = "";
+            EnableBrowseForFile();
 
             m_pCopyFromToUseFileCheckBx.Click += new EventHandler(OnCopyFromToUseFileCheckBxClick);
             m_pCopyFromToBrowseForFileBtn.Click += new EventHandler(OnCopyFromToBrowseForFileBtnClick);
@@ -38,11 +39,12 @@ namespace MPControlInterface
         #region Properties
 		public MP5601Port FromPort
 		{
-			get { return (MP5601Port)m_pCopyFromToFromComboBx.SelectedItem; }
+			// PORTNONE when no port was chosen.
+			get { return (m_pCopyFromToFromComboBx.SelectedItem == null) ? MP5601Port.PORTNONE : (MP5601Port)m_pCopyFromToFromComboBx.SelectedItem; }
 		}
 		public MP5601Port ToPort
 		{
-			get	{ return ( (MP5601Port)m_pCopyFromToToComboBx.SelectedItem ); }
+			get	{ return (m_pCopyFromToToComboBx.SelectedItem == null) ? MP5601Port.PORTNONE : ( (MP5601Port)m_pCopyFromToToComboBx.SelectedItem ); }
 		}
 		public string FromFileName
 		{
@@ -119,6 +121,7 @@ namespace MPControlInterface
 
                 
             }
+            m_fOpenDlg.Dispose();
         }
         private void OnCopyFromToUseFileCheckBxClick(object sender, EventArgs e)
         {

@@ -72,7 +72,8 @@ namespace MPControlInterface
 			// NUM_OF_COMMANDS is used to mean that no command has been sent yet.
 			m_eLastMP5601CommandSent = MP5601Commands.NUM_OF_COMMANDS ; // no command sent set a and invalid command
 			
-			m_pCommandMessageBuffer = new ArrayList();
+			// The windows queue and purge from their own threads while SendNextCommand takes the head.
+			m_pCommandMessageBuffer = ArrayList.Synchronized(new ArrayList());
 			
 			// Configure the communication port
 			m_pComPort.AddReplyCalBack( new XcieverCallbackDelegateEventHandler( OnComPortCommDataReceived )) ;
@@ -95,17 +96,22 @@ namespace MPControlInterface
 					// no reply callback with the 5601 user data ever arrives.
 					if ((m_pCommandMessageBuffer.Count != 0 ) && m_bSendNext)
 					{
-						pBarWorkingMessage = (object[]) m_pCommandMessageBuffer[0] ;
-						if (pBarWorkingMessage != null)
+						// The head is read, sent and removed under the queue's lock, so a purge
+						// or an add in between cannot change which command goes.
+						lock (m_pCommandMessageBuffer.SyncRoot)
 						{
-							Send( pBarWorkingMessage ) ;
+							pBarWorkingMessage = (m_pCommandMessageBuffer.Count != 0) ? (object[]) m_pCommandMessageBuffer[0] : null ;
+							if (pBarWorkingMessage != null)
+							{
+								Send( pBarWorkingMessage ) ;
 
-							// The entry is removed only after Send has handed it to the port, so
-							// the command stays at the head of the queue until it has been passed
-							// on.
-							m_pCommandMessageBuffer.RemoveAt(0) ;
+								// The entry is removed only after Send has handed it to the port, so
+								// the command stays at the head of the queue until it has been passed
+								// on.
+								m_pCommandMessageBuffer.RemoveAt(0) ;
 							
-							m_bSendNext = false ;
+								m_bSendNext = false ;
+							}
 						}
 					}
 				}
@@ -450,10 +456,9 @@ namespace MPControlInterface
 						{
 							m_iAlarms = iDataVal ;
 							
-							// Alarm bits are reported as read. The first field is the whole value
-							// shifted right by one, so for a reply of 6 it is "3", and the second
-							// field is bit 0, which is "0".
-							sMessage = ((m_iAlarms >> 1).ToString() + Program.Delimiter + (m_iAlarms & 0x01 ).ToString() );
+							// Alarm bits are reported as read. The first field is bit 1 and the
+							// second bit 0, so for a reply of 6 they are "1" and "0".
+							sMessage = (((m_iAlarms & 0x02) >> 1).ToString() + Program.Delimiter + (m_iAlarms & 0x01 ).ToString() );
 							
 							SendMP5601NewDataMessageEvent(MP5601Events.BarsInAlarmChg, sMessage ) ;
 						}
@@ -619,9 +624,12 @@ namespace MPControlInterface
 			if ( MP5601NewDataMessage != null)
 			{
 				// BeginInvoke runs the handler on a thread-pool thread, so handlers must marshal
-				// to the UI thread themselves. This form of delegate call works only when there is
-				// a single subscriber.
-				MP5601NewDataMessage.BeginInvoke( this, eMP5601Event, sMP5601EventData, null, null); // Asynchronously invokes the handler
+				// to the UI thread themselves. It takes a delegate with one target, so each
+				// subscriber is invoked on its own.
+				foreach (MP5601NewDataMessageEventHandler pHandler in MP5601NewDataMessage.GetInvocationList())
+				{
+					pHandler.BeginInvoke( this, eMP5601Event, sMP5601EventData, null, null); // Asynchronously invokes the handler
+				}
 			}
 		}
 		

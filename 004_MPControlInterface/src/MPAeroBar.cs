@@ -583,8 +583,12 @@ namespace MPControlInterface
 		{
 			if ( AeroBarNewDataMessage != null)
 			{
-				// Runs the handler on a thread-pool thread; the windows marshal to the UI thread.
-				AeroBarNewDataMessage.BeginInvoke( this, eEvent, sEventData, null, null) ;
+				// Runs each handler on a thread-pool thread (BeginInvoke takes one target); the
+				// windows marshal to the UI thread.
+				foreach (AeroBarNewDataMessageEventHandler pHandler in AeroBarNewDataMessage.GetInvocationList())
+				{
+					pHandler.BeginInvoke( this, eEvent, sEventData, null, null) ;
+				}
 			}
 		}
 

@@ -780,7 +780,7 @@ namespace MPControlInterface
             Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Model, m_pMPControlModelTxtBx.Text);
             Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Status, m_pMPControlStatusTxtBx.Text);
             // Mode is saved as the enum name of the selected item, such as "StandAlone".
-            Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Mode, m_pMPControlModeComBoBx.SelectedItem.ToString());
+            Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Mode, Convert.ToString(m_pMPControlModeComBoBx.SelectedItem));
             Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Output, m_pMPControlOutputTxtBx.Text);
             Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Pusher, m_pMPControlPusherTxtBx.Text);
             Program.SetAerobarParameterValue(MP5601Port.PORTNONE, MPAreoBarParameters.Balance, m_pMPControlBalanceTxtBx.Text);
@@ -1018,7 +1018,8 @@ namespace MPControlInterface
         
         private void OnMPControlModeComBoBx_DropDownClosed(object sender, EventArgs e)
         {
-            string sSelectedMode = m_pMPControlModeComBoBx.SelectedItem.ToString();
+            // Empty when nothing is selected: then no mode is sent.
+            string sSelectedMode = Convert.ToString(m_pMPControlModeComBoBx.SelectedItem);
 
             // The flag is cleared before sending, so the replies that follow redraw the mode box
             // again.

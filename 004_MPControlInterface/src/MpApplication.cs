@@ -63,7 +63,9 @@ namespace MPControlInterface
             }
             catch
             {
-                CloseApplication();
+                // From the constructor the message loop does not run yet and would miss
+                // ExitThread, so the application is closed once the loop is idle.
+                Application.Idle += (sender, e) => CloseApplication();
             }
         }
 

@@ -1132,7 +1132,7 @@ namespace MPControlInterface
 			byte[] XportCommand = new byte[9];
 			byte[] ReceiveData = new byte[5];
 
-			Socket SendingSocket;
+			Socket SendingSocket = null;
 			// This is the fixed TCP port of the network adapter's configuration interface. It is
 			// separate from the data port kept in the preferences.
 			iPort = 30704;																/* 0x7790 */
@@ -1192,6 +1192,14 @@ namespace MPControlInterface
 				Program.WriteMessage(pException, WriteMsgLevel.High);
 				Console.Out.Flush();
 			}
+			finally
+			{
+				// A failed exchange closes its socket too.
+				if (SendingSocket != null)
+				{
+					SendingSocket.Close();
+				}
+			}
 			return bSucess;
 
 		}
@@ -1237,8 +1245,8 @@ namespace MPControlInterface
 
 		/// <summary>
 		/// Returns false when the value is above the maximum or below the minimum, after showing a
-		/// message. It returns true when the value is inside the range, and also when the text
-		/// cannot be parsed.
+		/// message, and when the text cannot be parsed. It returns true when the value is inside the
+		/// range.
 		/// </summary>
 		internal static bool TestIfBalanceOutOfRange(String sBalance, BarModels eType)
 		{
@@ -1268,6 +1276,7 @@ namespace MPControlInterface
 			catch (Exception  pException)
 			{
 				Console.WriteLine("Error Balance Out Of Range: " + pException.ToString());
+				bOutOfRange = false;
 			}
 			return bOutOfRange;
 		}
