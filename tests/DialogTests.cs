@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CommunicationDll;
 using DataEntryDialog;
@@ -100,6 +101,9 @@ namespace MPControl.Tests
 
 				Assert.False(bGuard);
 				Assert.InRange(pWatch.ElapsedMilliseconds, 300, 5000);
+				// Its timer is done with, not left ticking.
+				Timer pTimer = (Timer)typeof(MessageOnlyFrm).GetField("m_pShowWindowTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pForm);
+				Assert.False(pTimer.Enabled);
 			}
 		}
 

@@ -81,6 +81,9 @@ namespace UtilityLib
 
     private void OnShowWindowTimerTick(object sender, System.EventArgs e) 
 		  {
+		  // The time is up once: the timer goes before the window closes.
+		  m_pShowWindowTimer.Stop();
+		  m_pShowWindowTimer.Dispose();
 		  Close();		  
 		  }//end OnShowWindowTimerTick(...)
 
