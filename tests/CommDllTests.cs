@@ -77,7 +77,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 16: a queued message reaches the device and its reply comes back through the reply
+		/// A queued message reaches the device and its reply comes back through the reply
 		/// callback; the ETX and line ends after the data are dropped, STX shows as "{02h}".
 		/// </summary>
 		[Fact]
@@ -96,7 +96,7 @@ namespace MPControl.Tests
 			Assert.Equal("{02h}{47h}{43h}{46h}{32h}", m_pReply.GetRxMessageAsString());
 		}
 
-		/// <summary>Job 16: with no answer the reply callback gets the message marked TIMED_OUT.</summary>
+		/// <summary>With no answer the reply callback gets the message marked TIMED_OUT.</summary>
 		[Fact]
 		public void UnansweredMessageTimesOut()
 		{
@@ -112,7 +112,7 @@ namespace MPControl.Tests
 			Assert.True(pWatch.ElapsedMilliseconds >= 300);
 		}
 
-		/// <summary>Job 16: a MODBus reply comes back with the bytes read, no more.</summary>
+		/// <summary>A MODBus reply comes back with the bytes read, no more.</summary>
 		[Fact]
 		public void ModbusReplyComesBackAsRead()
 		{
@@ -131,7 +131,7 @@ namespace MPControl.Tests
 			Assert.Equal(pFrame, m_pReply.GetRxMessageAsBytes());
 		}
 
-		/// <summary>Job 16: over TCP too, a reply that never comes is TIMED_OUT.</summary>
+		/// <summary>Over TCP too, a reply that never comes is TIMED_OUT.</summary>
 		[Fact]
 		public void UnansweredTcpMessageTimesOut()
 		{
@@ -157,7 +157,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 16: a send that fails on a connection the device reset still answers its message,
+		/// A send that fails on a connection the device reset still answers its message,
 		/// with the error, and what comes after is refused rather than queued for nothing.
 		/// </summary>
 		[Fact]
@@ -189,7 +189,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 16: unsolicited data reaches the receive callback once every enabled line end has
+		/// Unsolicited data reaches the receive callback once every enabled line end has
 		/// come; here line feed alone, so a chunk ending in CR waits for the rest. Once listening is off
 		/// again, the receiver waits for nothing: the line can be closed.
 		/// </summary>

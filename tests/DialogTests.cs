@@ -36,7 +36,7 @@ namespace MPControl.Tests
 			pForm.Controls.OfType<Button>().Single(pButton => pButton.Text == sButton).PerformClick();
 		}
 
-		/// <summary>Job 15: text typed into the entry dialog comes back with OK; a password is masked.</summary>
+		/// <summary>Text typed into the entry dialog comes back with OK; a password is masked.</summary>
 		[Theory]
 		[InlineData(true, '*')]
 		[InlineData(false, '\0')]
@@ -56,7 +56,7 @@ namespace MPControl.Tests
 			}
 		}
 
-		/// <summary>Job 15: the password window gives the typed text with OK and Cancel with Cancel.</summary>
+		/// <summary>The password window gives the typed text with OK and Cancel with Cancel.</summary>
 		[Theory]
 		[InlineData("OK", DialogResult.OK)]
 		[InlineData("Cancel", DialogResult.Cancel)]
@@ -89,7 +89,7 @@ namespace MPControl.Tests
 			}
 		}
 
-		/// <summary>Job 15: a timed message closes itself once its time has passed.</summary>
+		/// <summary>A timed message closes itself once its time has passed.</summary>
 		[Fact]
 		public void TimedMessageClosesItself()
 		{
@@ -108,7 +108,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 16: the terminal window opens over a CommDll; closing it only hides it until
+		/// The terminal window opens over a CommDll; closing it only hides it until
 		/// EnableClose is set.
 		/// </summary>
 		[Fact]

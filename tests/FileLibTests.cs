@@ -30,7 +30,7 @@ namespace MPControl.Tests
 			return sFile;
 		}
 
-		/// <summary>Job 17: a log is appended to (made on first use), read back, then overwritten by OpenNew.</summary>
+		/// <summary>A log is appended to (made on first use), read back, then overwritten by OpenNew.</summary>
 		[Fact]
 		public void FileIOAppendsReadsAndOverwrites()
 		{
@@ -62,7 +62,7 @@ namespace MPControl.Tests
 			Assert.Equal(new[] { "three" }, File.ReadAllLines(sFile));
 		}
 
-		/// <summary>Job 17: sections written with CFileRecord read back by name, by index and by position.</summary>
+		/// <summary>Sections written with CFileRecord read back by name, by index and by position.</summary>
 		[Fact]
 		public void RecordFileReadsBackWhatItWrote()
 		{
@@ -104,7 +104,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 17: count, address, type and data of each Intel hex line, parsed by Utilities'
+		/// Count, address, type and data of each Intel hex line, parsed by Utilities'
 		/// hex conversions; a record of more than 16 data bytes keeps them all.
 		/// </summary>
 		[Fact]
@@ -141,7 +141,7 @@ namespace MPControl.Tests
 		}
 
 		/// <summary>
-		/// Job 17: the items of a named enum (or of the first one, "*"), one line per call; the
+		/// The items of a named enum (or of the first one, "*"), one line per call; the
 		/// call on the closing brace returns true.
 		/// </summary>
 		[Theory]

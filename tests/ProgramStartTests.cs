@@ -88,7 +88,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 1: when the window cannot be made (here the stored port is a number, not a name),
+        /// When the window cannot be made (here the stored port is a number, not a name),
         /// the program ends instead of running on with no window.
         /// </summary>
         [Fact]

@@ -225,7 +225,7 @@ namespace MPControl.Tests
             ((EventHandler)typeof(CalibrationFrm).GetField(sEvent, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pCalibration))(pCalibration, EventArgs.Empty);
         }
 
-        /// <summary>Job 2: OK stores the choice and lets the program start; Cancel ends it.</summary>
+        /// <summary>OK stores the choice and lets the program start; Cancel ends it.</summary>
         [Theory]
         [InlineData("OK", DialogResult.OK, false, CommunicationInterface.SerialComPort)]
         [InlineData("Cancel", DialogResult.Cancel, true, CommunicationInterface.InternetIP)]
@@ -253,7 +253,7 @@ namespace MPControl.Tests
             });
         }
 
-        /// <summary>Job 4: a value typed into the bar window goes to the bar on Enter and comes back.</summary>
+        /// <summary>A value typed into the bar window goes to the bar on Enter and comes back.</summary>
         [Fact]
         public void ValueTypedIntoTheBarWindowGoesToTheBar()
         {
@@ -273,7 +273,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 10: a cell edited in the box window goes to that port's bar; the other bars keep
+        /// A cell edited in the box window goes to that port's bar; the other bars keep
         /// their values.
         /// </summary>
         [Fact]
@@ -307,7 +307,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Jobs 12 and 13: a file saved by the box window holds the rows asked for, each with its
+        /// A file saved by the box window holds the rows asked for, each with its
         /// Port; Open Selected sends it into the checked row's bar only, Copy from that file into
         /// another port's bar; File Exit closes the window and gives the line back.
         /// </summary>
@@ -368,7 +368,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 13: the history label at the end of the box window's status strip has a face to click
+        /// The history label at the end of the box window's status strip has a face to click
         /// (a blank image), and its click shows the message history.
         /// </summary>
         [Fact]
@@ -387,7 +387,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 6: File Save writes the bar's values to the comma file; File Load, after the file
+        /// File Save writes the bar's values to the comma file; File Load, after the file
         /// dialog and the question listing the values, sends the file's values to the bar.
         /// </summary>
         [Fact]
@@ -415,7 +415,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Jobs 5 and 6: before the bar has reported a mode, closing the mode list sends nothing and
+        /// Before the bar has reported a mode, closing the mode list sends nothing and
         /// File Save writes the mode empty.
         /// </summary>
         [Fact]
@@ -439,7 +439,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 8: the Comm Terminal (Ctrl+Alt+F5, no password for an MP563x bar) closes at once and
+        /// The Comm Terminal (Ctrl+Alt+F5, no password for an MP563x bar) closes at once and
         /// gives the line back: the bar is read again.
         /// </summary>
         [Fact]
@@ -462,7 +462,7 @@ namespace MPControl.Tests
         }
 
         /// <summary>
-        /// Job 7: the calibration window's Save after its Save As writes the chosen file without a
+        /// The calibration window's Save after its Save As writes the chosen file without a
         /// dialog; its Open sends the file's uncalibrated output with the uncalibrated command, so the
         /// bar's output stays the file's Output and the calibration window shows the loaded value.
         /// </summary>
@@ -492,7 +492,7 @@ namespace MPControl.Tests
             });
         }
 
-        /// <summary>Job 7: a wrong password keeps the calibration window (Ctrl+Alt+F12) closed.</summary>
+        /// <summary>A wrong password keeps the calibration window (Ctrl+Alt+F12) closed.</summary>
         [Fact]
         public void WrongPasswordKeepsTheCalibrationWindowClosed()
         {
