@@ -4,7 +4,7 @@
 # Arguments go to the device stand-in: none for one bar, --box 1,3,5 for the power distribution box.
 set -e
 cd "$(dirname "$0")"
-dotnet build 004_MPControlInterface/MPControlInterface.csproj -v q -nologo >/dev/null
+dotnet build MPControlInterface/MPControlInterface.csproj -v q -nologo >/dev/null
 gcc -shared -fPIC -o stubs/ptyioctl.so stubs/ptyioctl.c -ldl
 PORT=/dev/ttyUSB_MPControl
 STUB=$(printf '%s' "python3 -u stubs/device_stub.py $*" | sed 's/ *$//; s/,/\\,/g; s/:/\\:/g')
@@ -29,4 +29,4 @@ trap 'kill $PIDS 2>/dev/null' EXIT INT TERM
 INI="$HOME/.config/MPControl/SystemConfig.ini"
 [ -f "$INI" ] && sed -i 's|\(<IPAddress [^>]*>\)[^<]*<|\1127.0.0.1<|' "$INI"
 sleep 1
-MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/ptyioctl.so" mono 004_MPControlInterface/bin/Debug/net48/MPControlInterface.exe
+MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/ptyioctl.so" mono MPControlInterface/bin/Debug/net48/MPControlInterface.exe
