@@ -196,8 +196,7 @@ namespace CommunicationDll
                     pBuffer = GetNextMessage();
                     if (pBuffer != null)
                     {
-                        byte[] buffer = pBuffer.GetTxMessageAsBytes();
-                        TxBuffer = buffer;
+                        TxBuffer = pBuffer.GetTxMessageAsBytes();
 
                         if ((TxBuffer != null) && (TxBuffer.Length > 0))
                         {
@@ -244,7 +243,7 @@ namespace CommunicationDll
                  Console.WriteLine("Tranceiver.TransmitTCP  Com Thread: " + se);
                 // Winsock error 10054 is a connection reset by the peer. pBuffer can still be null
                 // at this point if the failure happened outside a send.
-                if (se.ErrorCode == 10054)
+                if (se.SocketErrorCode == SocketError.ConnectionReset)
                 {
                     pBuffer.ErrorCode = (int)ErrorCodes.LOST_CONNECTION;
                     pBuffer.ErrorMessage = se.TargetSite + ", " + ErrorCodes.LOST_CONNECTION + ", " + se.Message;

@@ -138,7 +138,7 @@ namespace CommunicationDll
             m_pTxArrayBuffer = new ArrayList();
             // The error text starts as the enum name of SUCCESS, to match ErrorCode 0.
             ErrorMessage = ErrorCodes.SUCCESS.ToString();
-            m_iErrorCode = 0;
+            m_iErrorCode = (int)ErrorCodes.SUCCESS;
             TimeOutInterval= 1000;
             m_bModBus = false;
             m_pUserMessageType = null;
@@ -245,8 +245,8 @@ namespace CommunicationDll
             iCrc = Calculate_CRC(iSendMsg, (ushort)(iSendMsg.Length));
             // Low byte first, then high byte, the same order as in the Modbus frame. Example: CRC
             // 0x1234 is sent as 0x34 then 0x12.
-            pSendArray.Add((byte)((int)iCrc & 0x00FF));
-            pSendArray.Add((byte)((int)iCrc >> 8));
+            pSendArray.Add((byte)(iCrc & 0x00FF));
+            pSendArray.Add((byte)(iCrc >> 8));
 
             // Set The Transmit Message
             iSendMsg = (byte[])pSendArray.ToArray(typeof(byte));
@@ -374,8 +374,8 @@ namespace CommunicationDll
             // the CRC bytes, or the frame check will not match.
             iSendMsg = (byte[])pSendArray.ToArray(typeof(byte));
             iCrc = Calculate_CRC(iSendMsg,(ushort)(iSendMsg.Length));
-            pSendArray.Add((byte)((int)iCrc & 0x00FF));
-            pSendArray.Add((byte)((int)iCrc >> 8));
+            pSendArray.Add((byte)(iCrc & 0x00FF));
+            pSendArray.Add((byte)(iCrc >> 8));
 
             // Set The Transmit Message
             iSendMsg = (byte[])pSendArray.ToArray(typeof(byte));
@@ -584,7 +584,7 @@ namespace CommunicationDll
                     iArrayCount++;
                     // One word for every two bytes. Example: a byte count of 4 gives an array of
                     // length 2.
-                    pModBusMessage.iData = new ushort[(int)(pModBusMessage.iByteCount) / 2];
+                    pModBusMessage.iData = new ushort[pModBusMessage.iByteCount / 2];
                     // Each register arrives as two bytes, high byte first. An odd byte count
                     // leaves the final byte unread. For ReadCoils and ReadDiscreteInputs the
                     // packed bit bytes are also paired into words this way.
@@ -766,7 +766,7 @@ namespace CommunicationDll
                 // leaves it empty. The exception is then caught and logged.
                 pArrayList.Clear();
                 for (i = 0; i < iData.Length; ++i)
-                    pArrayList.Add((byte)(iData[i]));
+                    pArrayList.Add(iData[i]);
             }
             catch (Exception pException)
             {
@@ -832,18 +832,18 @@ namespace CommunicationDll
                         {
                             sData = sData + (char)(byData);
                         }
-                        else if (byData == 10)
+                        else if (byData == NewLineByte)
                         {
                             sData += "\n";
 
                         }
-                        else if (byData == 13)
+                        else if (byData == CarriageReturnByte)
                         {
                             sData += "\r";
                         }
                         else
                         {
-                            sData = sData + "{" + ((byte)(byData)).ToString("X2") + "h}";
+                            sData = sData + "{" + byData.ToString("X2") + "h}";
                         }
                     }
                 }
