@@ -186,13 +186,13 @@ namespace MPControlInterface
            
             // Maximum is set before Minimum, and Value is set after both, so Value always lands
             // inside the final range.
-            m_pSetOutputVoltageNumeric.Maximum = (decimal)MPAeroBar.MaxUnCalOutput;
-            m_pSetOutputVoltageNumeric.Minimum = (decimal)MPAeroBar.MinUnCalOutput;
+            m_pSetOutputVoltageNumeric.Maximum = MPAeroBar.MaxUnCalOutput;
+            m_pSetOutputVoltageNumeric.Minimum = MPAeroBar.MinUnCalOutput;
             m_pSetOutputVoltageNumeric.Increment = decimal.One;
             m_pSetOutputVoltageNumeric.DecimalPlaces = 0;
             // The starting value is the midpoint of the range; for example, a range of 10 to 90
             // starts at 50.
-            m_pSetOutputVoltageNumeric.Value = (decimal)((MPAeroBar.MaxUnCalOutput - MPAeroBar.MinUnCalOutput)/2 + MPAeroBar.MinUnCalOutput);
+            m_pSetOutputVoltageNumeric.Value = (MPAeroBar.MaxUnCalOutput - MPAeroBar.MinUnCalOutput)/2 + MPAeroBar.MinUnCalOutput;
             m_pSetOutputVoltageNumeric.KeyDown += new KeyEventHandler(OnSetOutputVoltageNumericKeyDown);
 
             LowerCalVoltageSet = c_sLowerCalVoltageSet;
@@ -310,7 +310,7 @@ namespace MPControlInterface
             // Payload order is lower voltage, upper voltage, lower locked level, upper locked
             // level, joined by Program.Delimiter. With the defaults and locked levels of 40 and
             // 70, this gives 9500, 13500, 40, 70 joined by the delimiter.
-            sData = m_sLowerCalVoltageSet.ToString() + Program.Delimiter + m_sUpperCalVoltageSet.ToString() + Program.Delimiter + m_pLowerCalPWMlbl.Text + Program.Delimiter + m_pUpperCalPWMlbl.Text;
+            sData = m_sLowerCalVoltageSet + Program.Delimiter + m_sUpperCalVoltageSet + Program.Delimiter + m_pLowerCalPWMlbl.Text + Program.Delimiter + m_pUpperCalPWMlbl.Text;
             SendMPAerobarCommandEvent(BarCommands.SET_CALIBRATION, sData);
             WriteStatusMessage(BarCommands.SET_CALIBRATION.ToString().Replace("_", " ") + " = " + sData);
 

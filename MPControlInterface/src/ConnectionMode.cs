@@ -320,17 +320,17 @@ namespace MPControlInterface
 
             if (m_pCommModePwrDistributionBoxChk.Checked == true)
             {
-                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, (object)ConnectionTypes.PwrDistributionBox);
+                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, ConnectionTypes.PwrDistributionBox);
                 m_pConnectionStatusMessageLbl.Text += "Power Distribution Box on ";
             }
             else if (m_pCommModeSingleAeroBarChk.Checked == true)
             {
-                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, (object)ConnectionTypes.SingleAeroBar);
+                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, ConnectionTypes.SingleAeroBar);
                 m_pConnectionStatusMessageLbl.Text += "AeroBar on ";
             }
             else
             {
-                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, (object)ConnectionTypes.Connection_ERROR);
+                Program.SystemConfig.UpdateItem(SysConfig.ConnectionType, ConnectionTypes.Connection_ERROR);
                 MessageBox.Show("No Connected Device Specified ", ConnectionTypes.Connection_ERROR.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 m_eDialogResult = DialogResult.Abort;
             }
@@ -339,29 +339,29 @@ namespace MPControlInterface
             {
                 if (m_pUseIPAddressChk.Checked == true)
                 {
-                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, (object)CommunicationInterface.InternetIP);
+                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, CommunicationInterface.InternetIP);
                     Program.SystemConfig.UpdateItem(SysConfig.IPAddress, m_pIPAddressSpecificTxtBx.Text);
                     m_pConnectionStatusMessageLbl.Text += Program.SystemConfig.GetItem(SysConfig.IPAddress);
                 }
                 else if (m_pUseComportSelectChk.Checked == true)
                 {
-                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, (object)CommunicationInterface.SerialComPort);
+                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, CommunicationInterface.SerialComPort);
                     if (m_pComportSelectCombo.SelectedItem != null)
                     {
-                        Program.SystemConfig.UpdateItem(SysConfig.ComPortName, (object)m_pComportSelectCombo.SelectedItem.ToString());
+                        Program.SystemConfig.UpdateItem(SysConfig.ComPortName, m_pComportSelectCombo.SelectedItem.ToString());
                     
                         m_pConnectionStatusMessageLbl.Text += Program.SystemConfig.GetItem(SysConfig.ComPortName);
                     }
                 }
                 else
                 {
-                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, (object)CommunicationInterface.Communication_ERROR);
+                    Program.SystemConfig.UpdateItem(SysConfig.CommunicationInterface, CommunicationInterface.Communication_ERROR);
                     MessageBox.Show("No Interface Selected", CommunicationInterface.Communication_ERROR.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     m_eDialogResult = DialogResult.Abort;
                 }
 
             }
-            Program.SystemConfig.UpdateItem(SysConfig.ShowConnectionsAtStartUp,(object)m_pShowAtStartUpChk.Checked);
+            Program.SystemConfig.UpdateItem(SysConfig.ShowConnectionsAtStartUp,m_pShowAtStartUpChk.Checked);
             if (m_eDialogResult == DialogResult.Abort)
             {
                 m_eDialogResult = MessageBox.Show("There is a Configuration Error"+System.Environment.NewLine+"Click 'Yes' to Close the program"

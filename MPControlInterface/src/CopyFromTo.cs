@@ -107,7 +107,7 @@ namespace MPControlInterface
                 {
                     m_pCopyFromToFromComboBx.Items.Clear();
                     m_Port = MP5601Port.PORT1;
-                    for (; (int)m_Port <= 9; m_Port++)
+                    for (; m_Port <= MP5601Port.PORTNONE; m_Port++)
                     {
                         if ( ! Program.GetAerobarParameterValue(m_Port, MPAreoBarParameters.Port).Equals(""))
                         {

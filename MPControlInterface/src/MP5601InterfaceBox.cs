@@ -650,7 +650,7 @@ namespace MPControlInterface
 				// traffic on the shared port is ignored and does not release the queue.
 				if (c_s5601Message.Equals( (string)pMessage.UserData ))
 				{
-					if (pMessage.ErrorCode == 0)
+					if (pMessage.ErrorCode == (int) ErrorCodes.SUCCESS)
 					{
 						sMessage = pMessage.GetRxMessageAsAsciiString();
 						sMessage = sMessage.Replace(c_sMP5601CarriageReturn,"") ;
@@ -661,7 +661,7 @@ namespace MPControlInterface
 							DecodeMP5601Message( pAeroMessage );
 						}
 					}
-					else if ((pMessage.ErrorCode == 2) || (pMessage.ErrorCode == 7))
+					else if ((pMessage.ErrorCode == (int) ErrorCodes.NO_RESPONSE) || (pMessage.ErrorCode == (int) ErrorCodes.TIMED_OUT))
 					{
 						SendMP5601NewDataMessageEvent( MP5601Events.Error , "No Reply From 5601, "+ pMessage.ErrorMessage ) ;
 					}

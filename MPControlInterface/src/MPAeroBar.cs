@@ -602,7 +602,7 @@ namespace MPControlInterface
 				// Only this bar's messages; the box's and other bars' replies are left to them.
 				if (m_sUserData.Equals( pMessage.UserData as string ))
 				{
-					if (pMessage.ErrorCode == 0)
+					if (pMessage.ErrorCode == (int) ErrorCodes.SUCCESS)
 					{
 						sMessage = pMessage.GetRxMessageAsAsciiString() ;
 						sMessage = sMessage.Replace( c_sMPBarCarriageReturn, "" ).Replace( c_sMP5601EndOFMessage, "" ) ;

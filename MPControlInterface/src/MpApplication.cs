@@ -93,7 +93,7 @@ namespace MPControlInterface
 
             // Tests the live communication interface, not the configured one, so the GPIO line is
             // released only when the serial link was used.
-            if ((CommunicationInterface)Program.CommInterface == CommunicationInterface.SerialComPort)
+            if (Program.CommInterface == CommunicationInterface.SerialComPort)
             {
                 Program.SetXportGPIO(false);
             }

@@ -765,29 +765,29 @@ namespace MPControlInterface {
 
         // There are twelve column names here. Their order has to match MPAreoBarParameters,
         // because cells are indexed by that enum.
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[0], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Port], 
           35, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[1],
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Model],
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[2], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Status], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[3], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Mode], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[4], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Output], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[5], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Pusher], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[6], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Balance], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[7], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Pulser], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[8], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.SetPoint], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[9], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Gain], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[10], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Filter], 
           90, HorizontalAlignment.Center );
-        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[11], 
+        m_pAeroBarListView.Columns.Add( Program.MP5601ColNames[(int)MPAreoBarParameters.Version], 
           80, HorizontalAlignment.Center );
       }
       catch( Exception e ) {

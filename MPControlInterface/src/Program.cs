@@ -158,11 +158,11 @@ namespace MPControlInterface
 			{	// no preferences stored yet
 				InitializeSystemConfiguration();
 			}
-			else if ((m_pSystemConfig.GetItem((System.Object)SysConfig.ProgramVersion) == null) || (m_pSystemConfig.GetItem((System.Object)SysConfig.ProgramBuild) == null))
+			else if ((m_pSystemConfig.GetItem(SysConfig.ProgramVersion) == null) || (m_pSystemConfig.GetItem(SysConfig.ProgramBuild) == null))
 			{
 				InitializeSystemConfiguration();
 			}
-			else if ((m_pSystemConfig.GetItem((System.Object)SysConfig.ProgramVersion).Equals((System.Object)c_sVersion) == false) || (m_pSystemConfig.GetItem((System.Object)SysConfig.ProgramBuild).Equals((System.Object)m_sVersionBuild) == false))
+			else if ((m_pSystemConfig.GetItem(SysConfig.ProgramVersion).Equals(c_sVersion) == false) || (m_pSystemConfig.GetItem(SysConfig.ProgramBuild).Equals(m_sVersionBuild) == false))
 			{	// preferences belong to another version or build
 				InitializeSystemConfiguration();
 			}
@@ -518,39 +518,39 @@ namespace MPControlInterface
  		{
  			try
  			{	// Set Version
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.ProgramVersion, (System.Object)c_sVersion, true);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.ProgramBuild, (System.Object)m_sVersionBuild, true);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.DebugFileName, (System.Object)m_sMPApplicationDebugFile, true);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.DebugMessageLevel, (System.Object)m_eMessageLevel, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.ProgramVersion, c_sVersion, true);
+ 				m_pSystemConfig.SetNewItem(SysConfig.ProgramBuild, m_sVersionBuild, true);
+ 				m_pSystemConfig.SetNewItem(SysConfig.DebugFileName, m_sMPApplicationDebugFile, true);
+ 				m_pSystemConfig.SetNewItem(SysConfig.DebugMessageLevel, m_eMessageLevel, false);
  				
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.ConnectionType, (System.Object)m_eConnectionType, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.CommunicationInterface, (System.Object)m_eCommunicationInterface, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.ShowConnectionsAtStartUp, (System.Object)m_bShowConnectionsAtStartUp, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.SaveAeroBarConfigAppendDate, (System.Object)m_bSaveAeroBarConfigAppendDate, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.SaveAeroBarConfigAppendTime, (System.Object)m_bSaveAeroBarConfigAppendTime, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.SaveConfigFilePath, (System.Object)c_sMPControlAppDataPath, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.SaveConfigFileName, (System.Object)"", false);
-				m_pSystemConfig.SetNewItem((System.Object)SysConfig.SaveCalibarationConfigFileName, (System.Object)"", false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.AeroBarAutoRefreshInterval, (System.Object)m_iAeroBarAutoRefreshInterval, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.AeroBarAutoRefreshEnable, (System.Object)m_bAeroBarAutoRefreshEnable, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.PwrDistributionBxAutoRefresh, (System.Object)m_bPwrDistributionBxAutoRefresh, false);
- 				m_pSystemConfig.SetNewItem((System.Object)SysConfig.PwrDistributionBxAutoRefreshInterval, (System.Object)m_iPwrDistributionBxAutoRefreshInterval, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.ConnectionType, m_eConnectionType, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.CommunicationInterface, m_eCommunicationInterface, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.ShowConnectionsAtStartUp, m_bShowConnectionsAtStartUp, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.SaveAeroBarConfigAppendDate, m_bSaveAeroBarConfigAppendDate, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.SaveAeroBarConfigAppendTime, m_bSaveAeroBarConfigAppendTime, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.SaveConfigFilePath, c_sMPControlAppDataPath, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.SaveConfigFileName, "", false);
+				m_pSystemConfig.SetNewItem(SysConfig.SaveCalibarationConfigFileName, "", false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.AeroBarAutoRefreshInterval, m_iAeroBarAutoRefreshInterval, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.AeroBarAutoRefreshEnable, m_bAeroBarAutoRefreshEnable, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.PwrDistributionBxAutoRefresh, m_bPwrDistributionBxAutoRefresh, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.PwrDistributionBxAutoRefreshInterval, m_iPwrDistributionBxAutoRefreshInterval, false);
 
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.ComPortName, (System.Object) c_sDefaultComPortName, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.IPAddress, (System.Object) c_sDefaultIPAddress, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.IPAddressPortNumber, (System.Object) c_sDefaultIPAddressPortNumber, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortPackingEnabled, (System.Object) m_iXPortPackingEnabled, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortIdleTimeFoceTransmit, (System.Object) m_iXPortIdleTimeFoceTransmit, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortTrailingChars, (System.Object) m_iXPortTrailingChars, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortSendChar2ByteSequence, (System.Object) m_iXPortSendChar2ByteSequence, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortSendImmeditteAfterSendChar, (System.Object) m_iXPortSendImmeditteAfterSendChar, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortBaudRate, (System.Object) m_iXPortBaudRate, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortFlowControl, (System.Object) m_iXPortFlowControl, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortEndOfLineChar1, (System.Object) m_iXPortEndOfLineChar1, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortEndOfLineChar2, (System.Object) m_iXPortEndOfLineChar2, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortDataBits, (System.Object) m_iXPortDataBits, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XPortParity, (System.Object) m_iXPortParity, false);
- 				m_pSystemConfig.SetNewItem((System.Object) SysConfig.XportStopBits, (System.Object) m_iXPortStopBits, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.ComPortName, c_sDefaultComPortName, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.IPAddress, c_sDefaultIPAddress, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.IPAddressPortNumber, c_sDefaultIPAddressPortNumber, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortPackingEnabled, m_iXPortPackingEnabled, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortIdleTimeFoceTransmit, m_iXPortIdleTimeFoceTransmit, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortTrailingChars, m_iXPortTrailingChars, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortSendChar2ByteSequence, m_iXPortSendChar2ByteSequence, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortSendImmeditteAfterSendChar, m_iXPortSendImmeditteAfterSendChar, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortBaudRate, m_iXPortBaudRate, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortFlowControl, m_iXPortFlowControl, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortEndOfLineChar1, m_iXPortEndOfLineChar1, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortEndOfLineChar2, m_iXPortEndOfLineChar2, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortDataBits, m_iXPortDataBits, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XPortParity, m_iXPortParity, false);
+ 				m_pSystemConfig.SetNewItem(SysConfig.XportStopBits, m_iXPortStopBits, false);
  
  				// Save Parameters to File
  				m_pSystemConfig.SaveData();
@@ -627,7 +627,7 @@ namespace MPControlInterface
  			{	// Get Current level Threshold
  				// The level threshold is read from the preferences on every call. If that read
  				// throws, the message is dropped silently, because the catch is empty.
- 				eDebug = (WriteMsgLevel) Program.SystemConfig.GetItem((System.Object) SysConfig.DebugMessageLevel);
+ 				eDebug = (WriteMsgLevel) Program.SystemConfig.GetItem(SysConfig.DebugMessageLevel);
  				sMessage = "{" + Utilities.GetTimeStamp(false, true) + "} " + sMessage;
  				// Lower enum values pass more easily. A message is written only when its level is
  				// at or below the stored threshold.
@@ -725,7 +725,7 @@ namespace MPControlInterface
 			// "\\dummyFile" only gives the dialog a file name inside the saved folder. If the
 			// dialog is cancelled, sFileName stays empty, and the overload below finds no such
 			// file and returns false.
-			pFileIO.FileDialog("Open AeroBar Configuration", (String) SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath) + "\\dummyFile", FILE_FILTER.TXT, ref sFileName, false);
+			pFileIO.FileDialog("Open AeroBar Configuration", (String) SystemConfig.GetItem(SysConfig.SaveConfigFilePath) + "\\dummyFile", FILE_FILTER.TXT, ref sFileName, false);
 
 			return LoadAerobarParametersFromFile(sFileName);
 		}
@@ -743,7 +743,7 @@ namespace MPControlInterface
 				{
 					// The folder path is remembered before reading, so the next dialog opens there
 					// even if reading the file fails afterwards.
-					SystemConfig.UpdateItem((System.Object)SysConfig.SaveConfigFilePath, pFileStream.GetPath(sFullFileName) + "\\");
+					SystemConfig.UpdateItem(SysConfig.SaveConfigFilePath, pFileStream.GetPath(sFullFileName) + "\\");
 					// The previous load list is cleared only once the file is known to exist, so a
 					// missing file leaves the earlier data in place.
 					m_psMPAerbarLoadParameterDataList.Clear();
@@ -781,9 +781,9 @@ namespace MPControlInterface
 
 			// The save folder is created outside the try, so a failure to create it propagates to
 			// the caller.
-			if (Directory.Exists((String)Program.SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath)) == false)
+			if (Directory.Exists((String)Program.SystemConfig.GetItem(SysConfig.SaveConfigFilePath)) == false)
 			{
-				Directory.CreateDirectory((String)Program.SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath));
+				Directory.CreateDirectory((String)Program.SystemConfig.GetItem(SysConfig.SaveConfigFilePath));
 			}
 
 			try
@@ -791,7 +791,7 @@ namespace MPControlInterface
 				pFileStream = new FileIO();
 				// An empty name opens a save dialog first. The file is then created and closed,
 				// and reopened as new below.
-				if ((sFileName.Equals("") == true) && (pFileStream.FileDialog("Save Aerobar Configuration", (String)Program.SystemConfig.GetItem((System.Object)SysConfig.SaveConfigFilePath), FILE_FILTER.TXT, ref sFileName, true)) == true)
+				if ((sFileName.Equals("") == true) && (pFileStream.FileDialog("Save Aerobar Configuration", (String)Program.SystemConfig.GetItem(SysConfig.SaveConfigFilePath), FILE_FILTER.TXT, ref sFileName, true)) == true)
 				{
 					pFileStream.OpenNew("Save Aerobar Configuration", ref sFileName, FILE_FILTER.TXT);
 					pFileStream.CloseWrite();
@@ -801,8 +801,8 @@ namespace MPControlInterface
 				// since the last ClearAerobarSavedParameterList.
 				if ((sFileName.Equals("") == false) && (pFileStream.OpenNew("Save MPAeroBar Configuration", ref sFileName, FILE_FILTER.TXT) == true))
 				{
-					SystemConfig.UpdateItem((System.Object)SysConfig.SaveConfigFileName, sFileName);
-					SystemConfig.UpdateItem((System.Object)SysConfig.SaveConfigFilePath, pFileStream.GetPath(sFileName) + "\\");
+					SystemConfig.UpdateItem(SysConfig.SaveConfigFileName, sFileName);
+					SystemConfig.UpdateItem(SysConfig.SaveConfigFilePath, pFileStream.GetPath(sFileName) + "\\");
 
 					iNumberOfElements = m_psMPAerbarSaveParameterDataList.Count;
 					while (iCounter < iNumberOfElements)
@@ -954,7 +954,7 @@ namespace MPControlInterface
 			{	
 				// The About text combines the version constant and the build date string, for
 				// example "14.0 Build " followed by eight digits.
-				sVersion = ((String)Program.c_sVersion + " Build " + Program.m_sVersionBuild);
+				sVersion = (Program.c_sVersion + " Build " + Program.m_sVersionBuild);
     			AboutBox pAbout = new AboutBox(Program.c_sWindowBaseTitle + " Version: " + sVersion + Environment.NewLine + sMessage);
 				eResult = pAbout.ShowDialog();
 			}
@@ -1148,7 +1148,7 @@ namespace MPControlInterface
 				SendingSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				// The IP address comes from the preferences. A malformed address throws
 				// FormatException, which is caught and logged, and the method returns false.
-				IPEndPoint pIPServer = new IPEndPoint(IPAddress.Parse((String)SystemConfig.GetItem((System.Object)SysConfig.IPAddress)), iPort);
+				IPEndPoint pIPServer = new IPEndPoint(IPAddress.Parse((String)SystemConfig.GetItem(SysConfig.IPAddress)), iPort);
 				SendingSocket.Connect(pIPServer);
 				SendingSocket.Send(XportCommand);
 				Thread.Sleep(300);
