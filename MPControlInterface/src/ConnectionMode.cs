@@ -60,7 +60,7 @@ namespace MPControlInterface
         {
             m_pIPContextMenu.Text = c_sContentIPMenuTitle;
             m_pIPContextMenu.Items.Add(c_sContentIPMenuItemPing).Click += OnMenuItemPingClick;
-            m_pIPContextMenu.Items.Add(c_sContentIPMenuItemXportSetUp).Click += OnMenuItemXportSetUClick;
+            m_pIPContextMenu.Items.Add(c_sContentIPMenuItemXportSetUp).Click += OnMenuItemXportSetUpClick;
             m_pIPContextMenu.Items.Add(c_sContentIPMenuItemSearch).Click += OnMenuItemSearchClick;
 
             m_pComportAvailableResfreshBtn.Click  += OnComportAvailableResfreshBtnClick;
@@ -220,7 +220,7 @@ namespace MPControlInterface
         /// </summary>
         /// <param name="sender">XPort Set Up</param>
         /// <param name="e">Event</param>
-        private void OnMenuItemXportSetUClick(object sender, EventArgs e)
+        private void OnMenuItemXportSetUpClick(object sender, EventArgs e)
         {
             Program.SystemConfig.UpdateItem(SysConfig.IPAddress, m_pIPAddressSpecificTxtBx.Text);
         }

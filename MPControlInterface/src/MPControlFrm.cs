@@ -513,7 +513,7 @@ namespace MPControlInterface
         {
             bool bEn = true;
             // This is the model at the moment the list is first filled.
-            BarModels ePrevModel = m_ptrMPAeroBarThread.BarModel;
+            BarModels eBarModel = m_ptrMPAeroBarThread.BarModel;
             BarModes eBarMode = m_ptrMPAeroBarThread.Mode;
 
             // if cmbox is empty add selection
@@ -521,7 +521,7 @@ namespace MPControlInterface
             {
                 m_pMPControlModeComBoBx.Items.Add(BarModes.StandBy);
                 m_pMPControlModeComBoBx.Items.Add(BarModes.StandAlone);
-                if ((ePrevModel == BarModels.MP5645_A) || (ePrevModel == BarModels.MP5645_N))
+                if ((eBarModel == BarModels.MP5645_A) || (eBarModel == BarModels.MP5645_N))
                     m_pMPControlModeComBoBx.Items.Add(BarModes.FeedBack);
             }
 
@@ -1155,7 +1155,7 @@ namespace MPControlInterface
 
         //  *****************************************************************************
 
-        private void OnMenuFileTestAlarmClick(object sender, EventArgs e)
+        private void OnMenuEditTestAlarmClick(object sender, EventArgs e)
         {
             // Sends the opposite of the tick mark. The mark itself changes only when
             // ShowAlarmMessages sees the new alarm state from the bar.
@@ -1634,7 +1634,7 @@ namespace MPControlInterface
             this.m_pMenuEditTestAlarm.Name = "m_pMenuEditTestAlarm";
             this.m_pMenuEditTestAlarm.Size = new System.Drawing.Size(180, 22);
             this.m_pMenuEditTestAlarm.Text = "Test Alarm";
-            this.m_pMenuEditTestAlarm.Click += new System.EventHandler(this.OnMenuFileTestAlarmClick);
+            this.m_pMenuEditTestAlarm.Click += new System.EventHandler(this.OnMenuEditTestAlarmClick);
             // 
             // m_pMenuSetUp
             // 

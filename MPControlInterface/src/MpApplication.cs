@@ -57,7 +57,7 @@ namespace MPControlInterface
                 else
                 {
                     m_pMPControlFrm = new MPControlFrm();
-                    m_pMPControlFrm.FormClosed += OnMPAeroBarFrmFormClosed;
+                    m_pMPControlFrm.FormClosed += OnMPControlFrmFormClosed;
                     m_pMPControlFrm.Show();
                 }
             }
@@ -83,7 +83,7 @@ namespace MPControlInterface
             }
         }
 
-        private void OnMPAeroBarFrmFormClosed(object sender, FormClosedEventArgs e)
+        private void OnMPControlFrmFormClosed(object sender, FormClosedEventArgs e)
         {
             CloseApplication();
         }

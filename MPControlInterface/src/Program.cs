@@ -1090,8 +1090,8 @@ namespace MPControlInterface
 		internal static void LogToFile(String sFileName, String sData, bool bAppendDateTime)
 		{
 			FileIO pFileIO = new FileIO();
-			String sData1 = "";
-			sData1 = Utilities.GetTimeStamp(true, true, false);
+			String sTimeStamp = "";
+			sTimeStamp = Utilities.GetTimeStamp(true, true, false);
 			try
 			{	// If file does not exist create it
 				// A missing log file is created through FileIO first, so that OpenAppend below
@@ -1108,7 +1108,7 @@ namespace MPControlInterface
 					{
 						// With bAppendDateTime set, each line is prefixed with a timestamp and a
 						// comma, so the log reads as comma-separated values.
-						pFileIO.WriteLine(sData1 + "," + sData);
+						pFileIO.WriteLine(sTimeStamp + "," + sData);
 					}
 					else
 					{
@@ -1250,7 +1250,7 @@ namespace MPControlInterface
 		/// </summary>
 		internal static bool TestIfBalanceOutOfRange(String sBalance, BarModels eType)
 		{
-			bool bOutOfRange = true;
+			bool bInRange = true;
 			double iBalanceValue = 0;
 			double iMaximumValue = 0;
 			double iMininumValue = 0;
@@ -1264,21 +1264,21 @@ namespace MPControlInterface
 				if (iBalanceValue > iMaximumValue)
 				{
 					MessageBox.Show("Balance Maximum Setting is: " + iMaximumValue.ToString() + "%", "Balance Out Of Range", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					bOutOfRange = false;
+					bInRange = false;
 				}
 				else if (iBalanceValue < iMininumValue)
 				{
 					MessageBox.Show("Balance Minimum Setting is: " + iMininumValue.ToString() + "%", "Balance Out Of Range", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					bOutOfRange = false;
+					bInRange = false;
 				}
 
 			}
 			catch (Exception  pException)
 			{
 				Console.WriteLine("Error Balance Out Of Range: " + pException.ToString());
-				bOutOfRange = false;
+				bInRange = false;
 			}
-			return bOutOfRange;
+			return bInRange;
 		}
 
  	}
